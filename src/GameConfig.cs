@@ -98,7 +98,7 @@ public class GameConfig : MonoBehaviourSingleton<GameConfig>
 
     public GameConfigUpgradeLevel GetUpgradeLevelByIdAndLevel(int itemType,int level)
     {
-        return ConfigAll.upgradeLevels.Find(l => l.itemType == itemType && l.level == level);
+        return ConfigAll.upgradeLevels.Find(l => (int)l.itemType == itemType && l.level == level);
     }
 
     public float GetRandomSpeedX()

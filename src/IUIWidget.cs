@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.ComponentModel;
-using UI.Grid;
 using System.Xml.Serialization;
 
 public class IUIWidget : IEventObserver

@@ -109,10 +109,12 @@ public class UIMain : UI_MainBase
                 Player.Dead();
             }
         }
-        // Boss is set only when a wave with obCount 0 spawns it. These two lines need Boss to
-        // exist from the first frame.
-        SetText(Txt_Blood, Boss.GetHP() + "/" + Boss.GetTotalHP());
-        GetChildComponent<Image>(Img_xuetiao).fillAmount = (1f * Boss.GetHP()) / Boss.GetTotalHP();
+        // Boss is set only when a wave with obCount 0 spawns it, so the HP bar waits for it.
+        if (Boss != null)
+        {
+            SetText(Txt_Blood, Boss.GetHP() + "/" + Boss.GetTotalHP());
+            GetChildComponent<Image>(Img_xuetiao).fillAmount = (1f * Boss.GetHP()) / Boss.GetTotalHP();
+        }
 
         // Collected into a separate list first, because removing items from Obstacles while
         // searching it would break the search. Anything below local y -800 counts as off screen.
@@ -364,8 +366,8 @@ public class UIMain : UI_MainBase
     {
         var obConfig = MonoBehaviourSingleton<GameConfig>.GetSingleton().GetObstacle(bossTypeId);
         Boss boss = UIUtil.LoadAsset("obstacles/" + obConfig.prefab, Vector3.zero, parent).GetComponent<Boss>();
-        boss.Rigidbody2D.velocity = Random.insideUnitCircle.normalized * obConfig.bossSpeed;
-        boss.Rigidbody2D.angularVelocity = obConfig.angularSpeed;
+        boss.Rigidbody2D.velocity = Random.insideUnitCircle.normalized * (float)obConfig.bossSpeed;
+        boss.Rigidbody2D.angularVelocity = (float)obConfig.angularSpeed;
         // 750 / 4 puts the boss at local y 187.5.
         boss.transform.localPosition = Vector3.up * 750 / 4;
         return boss;
@@ -400,7 +402,7 @@ public class UIMain : UI_MainBase
         {
             // posX 0..1 maps to x -600.3..733.7. For example, 0.45 gives 0.
             item.transform.localPosition = new Vector3(1334f * (posX - .45f), -375f);
-            Vector2 v = new Vector2(((item.transform.localPosition.x > 0 ? -1 : 1) * MonoBehaviourSingleton<GameConfig>.GetSingleton().ConfigAll.constants.OBSTACLE_SPEED_X), MonoBehaviourSingleton<GameConfig>.GetSingleton().GetRandomSpeedX());
+            Vector2 v = new Vector2(((item.transform.localPosition.x > 0 ? -1 : 1) * (float)MonoBehaviourSingleton<GameConfig>.GetSingleton().ConfigAll.constants.OBSTACLE_SPEED_X), MonoBehaviourSingleton<GameConfig>.GetSingleton().GetRandomSpeedX());
             item.GetComponent<Rigidbody2D>().velocity = v;
         }
     }

@@ -293,7 +293,6 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 	public LuaWidget LoadLuaWidget(string szName, string luaScript)
 	{
 		LuaWidget luaWidget		= LoadWidget<LuaWidget>(szName);
-        luaScript               = "ui/uiyesno";
 		luaWidget.luaScript		= luaScript;
 		return luaWidget;
 	}
@@ -477,7 +476,8 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 				// The newest entry is taken first.
 				int last	= popupList.Count - 1;
 				string str	= popupList[last];
-				popup(str);
+				int sep		= str.LastIndexOf('`');
+				Box(BoxStyle.FLYWORD, str.Substring(0, sep), resName: str.Substring(sep + 1));
 				popupList.RemoveAt(last);
 				popStart	= 0;
 			}

@@ -451,7 +451,6 @@ public class NBAssetBundleManager : MonoBehaviour {
 		
 		bundle = AddLoadedAssetBundle(assetBundleName, assetBundle);
 		
-		bundle.m_ReferencedCount++;
 		
 		return bundle;
 	}

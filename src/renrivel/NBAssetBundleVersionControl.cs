@@ -251,7 +251,7 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
             Debug.Log("Bytes Count:" + www.bytes.Length);
             Debug.Log("Error:" + (string.IsNullOrEmpty(www.error) ? "null" : www.error));
 			
-			FileStream fs = NBAssetBundleManager.OpenFileToWrite(bundle.PathInLocalDisk);
+			FileStream fs = NBAssetBundleManager.OpenFileToWrite(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, bundle.name));
             BinaryWriter bw = new BinaryWriter(fs);
             bw.Write(www.bytes);
             

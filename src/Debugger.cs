@@ -1,0 +1,7 @@
+/// <summary>
+/// Debug switches. IsBottomDead makes the bottom edge a death zone.
+/// </summary>
+public class Debugger : MonoBehaviourSingleton<Debugger>
+{
+    public bool IsBottomDead;
+}

@@ -1,0 +1,363 @@
+// Stand-in for the Unity engine (UnityEngine): the object model. Not Unity's code.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal bool destroyed;
+        internal string _name = "";
+        internal float destroyAt = -1;
+
+        public virtual string name { get { return _name; } set { _name = value; } }
+        internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
+        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+        public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && IsNull(this)); }
+        public override int GetHashCode() { return base.GetHashCode(); }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            float at = Time.time + Math.Max(0f, t);
+            if (obj.destroyAt >= 0 && obj.destroyAt <= at) return;
+            obj.destroyAt = at;
+            if (!EngineHost.pendingDestroy.Contains(obj)) EngineHost.pendingDestroy.Add(obj);
+        }
+        public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
+        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineHost.DestroyNow(obj); }
+        public static void DontDestroyOnLoad(Object target) { }
+
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static Object FindObjectOfType(Type t)
+        {
+            foreach (var go in EngineHost.AllObjects)
+            {
+                if (!go.activeInHierarchy) continue;
+                if (t.IsInstanceOfType(go)) return go;
+                var c = go.GetComponent(t);
+                if (c != null) return c;
+            }
+            return null;
+        }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false, null, null); }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Clone(original, parent, worldPositionStays, null, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, false, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false, position, rotation); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, false, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, false, position, rotation); }
+    }
+
+    public class GameObject : Object
+    {
+        internal List<Component> components = new List<Component>();
+        internal bool _active = true;
+        internal bool template;
+        Transform _transform;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool template, bool addTransform = true)
+        {
+            _name = name;
+            this.template = template;
+            if (addTransform) { var t = new Transform(); t._gameObject = this; components.Add(t); _transform = t; }
+            if (!template) EngineHost.scene.Add(this);
+        }
+
+        public Transform transform { get { return _transform; } }
+        internal void SetTransform(Transform t) { _transform = t; }
+        public GameObject gameObject { get { return this; } }
+        public string tag { get; set; } = "Untagged";
+        public int layer { get; set; }
+        public bool activeSelf { get { return _active; } }
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (template || destroyed || !_active) return false;
+                var p = (object)_transform == null ? null : _transform.parent;
+                return (object)p == null || p.gameObject.activeInHierarchy;
+            }
+        }
+        public bool CompareTag(string t) { return tag == t; }
+
+        public void SetActive(bool value)
+        {
+            if (_active == value) return;
+            _active = value;
+            EngineHost.Refresh(this);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            if (destroyed) return null;
+            for (var b = type; b != null && b != typeof(Component); b = b.BaseType)
+                foreach (RequireComponent r in b.GetCustomAttributes(typeof(RequireComponent), false))
+                    foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+                        if (req != null && req != type && GetComponent(req) == null) AddComponent(req);
+            if (type == typeof(Transform)) return _transform;
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                if (_transform is RectTransform) return _transform;
+                var rt = (Transform)Activator.CreateInstance(type, true);
+                rt._gameObject = this;
+                _transform.ReplaceWith(rt);
+                components[components.IndexOf(_transform)] = rt;
+                _transform = rt;
+                return rt;
+            }
+            var c = (Component)Activator.CreateInstance(type, true);
+            c._gameObject = this;
+            components.Add(c);
+            EngineHost.Sync(c, activeInHierarchy);
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+        public Component GetComponent(string type)
+        {
+            foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
+            return null;
+        }
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
+        public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            var l = new List<Component>(); Collect(type, includeInactive, l); return l.FirstOrDefault();
+        }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var l = new List<Component>(); Collect(typeof(T), includeInactive, l); return l.Cast<T>().ToArray();
+        }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        {
+            var l = new List<Component>(); Collect(type, includeInactive, l); return l.ToArray();
+        }
+        void Collect(Type type, bool includeInactive, List<Component> l)
+        {
+            if (!includeInactive && !_active) return;
+            foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) l.Add(c);
+            foreach (var ch in _transform.children.ToArray()) ch.gameObject.Collect(type, includeInactive, l);
+        }
+        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
+        public Component GetComponentInParent(Type type)
+        {
+            for (var t = _transform; t != null; t = t.parent)
+            {
+                var c = t.gameObject.GetComponent(type);
+                if (c != null) return c;
+            }
+            return null;
+        }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            var l = new List<T>();
+            for (var t = _transform; t != null; t = t.parent) l.AddRange(t.gameObject.GetComponents<T>());
+            return l.ToArray();
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (var c in components.ToArray())
+                if (!c.destroyed)
+                {
+                    if (value == null) Messages.InvokeOptionalArg(c, methodName, null);
+                    else Messages.InvokeOptionalArg(c, methodName, value);
+                }
+        }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
+        public void BroadcastMessage(string methodName, object value = null)
+        {
+            SendMessage(methodName, value);
+            foreach (var ch in _transform.children.ToArray()) ch.gameObject.BroadcastMessage(methodName, value);
+        }
+
+        public static GameObject Find(string name)
+        {
+            if (name == null) return null;
+            if (name.Contains('/'))
+            {
+                var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+                foreach (var go in EngineHost.scene.ToArray())
+                    if (go.activeInHierarchy && go.transform.parent == null && go.name == parts[0])
+                    {
+                        var t = parts.Length > 1 ? go.transform.Find(parts[1]) : go.transform;
+                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                    }
+                return null;
+            }
+            foreach (var go in EngineHost.scene.ToArray())
+                if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindWithTag(string tag)
+        {
+            foreach (var go in EngineHost.scene.ToArray())
+                if (!go.destroyed && go.tag == tag && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public class Component : Object
+    {
+        internal GameObject _gameObject;
+        internal bool awoken, enabledState, started;
+
+        public GameObject gameObject { get { return _gameObject; } }
+        public Transform transform { get { return (object)_gameObject == null ? null : _gameObject.transform; } }
+        public override string name { get { return (object)_gameObject == null ? _name : _gameObject.name; } set { if ((object)_gameObject != null) _gameObject.name = value; else _name = value; } }
+        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
+        public bool CompareTag(string t) { return _gameObject.tag == t; }
+
+        public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
+        public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
+        public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
+        public Component[] GetComponents(Type type) { return _gameObject.GetComponents(type); }
+        public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
+        public Component GetComponentInChildren(Type type, bool includeInactive = false) { return _gameObject.GetComponentInChildren(type, includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return _gameObject.GetComponentsInChildren(type, includeInactive); }
+        public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
+        public Component GetComponentInParent(Type type) { return _gameObject.GetComponentInParent(type); }
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return _gameObject.GetComponentsInParent<T>(includeInactive); }
+        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName, null); }
+        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value); }
+        public void BroadcastMessage(string methodName, object value = null) { _gameObject.BroadcastMessage(methodName, value); }
+    }
+
+    public abstract class Behaviour : Component
+    {
+        internal bool _enabled = true;
+        public bool enabled
+        {
+            get { return _enabled; }
+            set { if (_enabled == value) return; _enabled = value; if ((object)_gameObject != null && !destroyed) EngineHost.Sync(this, _gameObject.activeInHierarchy); }
+        }
+        public bool isActiveAndEnabled { get { return !destroyed && _enabled && (object)_gameObject != null && _gameObject.activeInHierarchy; } }
+        internal virtual void EngineUpdate() { }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal List<Coroutine> coroutines = new List<Coroutine>();
+        internal Dictionary<string, float> invokes;
+
+        public Coroutine StartCoroutine(System.Collections.IEnumerator routine)
+        {
+            if (routine == null) return null;
+            var co = new Coroutine(this, routine);
+            if (destroyed || !gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                co.done = true;
+                return co;
+            }
+            coroutines.Add(co);
+            co.Advance();
+            return co;
+        }
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var m = Messages.Find(GetType(), methodName, 0);
+            return m == null ? null : StartCoroutine((System.Collections.IEnumerator)m.Invoke(this, null));
+        }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
+        public void StopCoroutine(System.Collections.IEnumerator routine)
+        {
+            foreach (var c in coroutines.ToArray()) if (c.root == routine) StopCoroutine(c);
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in coroutines.ToArray()) if (c.root.GetType().Name.Contains("<" + methodName + ">")) StopCoroutine(c);
+        }
+        public void StopAllCoroutines() { foreach (var c in coroutines.ToArray()) StopCoroutine(c); }
+
+        public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time, -1)); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(InvokeLater(methodName, time, repeatRate)); }
+        public void CancelInvoke()
+        {
+            foreach (var c in coroutines.ToArray()) if (c.root is InvokeRoutine) StopCoroutine(c);
+        }
+        public void CancelInvoke(string methodName)
+        {
+            foreach (var c in coroutines.ToArray()) if (c.root is InvokeRoutine r && r.method == methodName) StopCoroutine(c);
+        }
+        public bool IsInvoking(string methodName) { return coroutines.Any(c => c.root is InvokeRoutine r && r.method == methodName); }
+        System.Collections.IEnumerator InvokeLater(string m, float t, float rate) { return new InvokeRoutine { owner = this, method = m, wait = t, rate = rate }; }
+
+        class InvokeRoutine : System.Collections.IEnumerator
+        {
+            public MonoBehaviour owner; public string method; public float wait, rate; int step;
+            public object Current { get; set; }
+            public bool MoveNext()
+            {
+                if (step++ == 0) { Current = new WaitForSeconds(wait); return true; }
+                Messages.Invoke(owner, method);
+                if (rate < 0) return false;
+                Current = new WaitForSeconds(rate);
+                return true;
+            }
+            public void Reset() { }
+        }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1, m_Type2;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
+    }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+}

@@ -1,0 +1,41 @@
+// Stand-in for Unity's WWW (UnityEngine): reads local paths and file:// URLs, http(s) through UnityWebRequest's host rewrite. Not Unity's code.
+using System;
+using System.IO;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : IDisposable
+    {
+        public string url { get; private set; }
+        public string error { get; private set; }
+        public byte[] bytes { get; private set; } = new byte[0];
+        public bool isDone { get { return task == null || task.IsCompleted; } }
+        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
+        Task task;
+        string localPath;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            if (url.StartsWith("http://") || url.StartsWith("https://"))
+            {
+                task = Networking.UnityWebRequest.Fetch(url, (code, body, hdrs, err) => { bytes = body ?? new byte[0]; error = err; });
+                return;
+            }
+            localPath = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
+            try { bytes = File.Exists(localPath) ? File.ReadAllBytes(localPath) : new byte[0]; }
+            catch (Exception e) { error = e.Message; }
+            if (!File.Exists(localPath) && !Directory.Exists(localPath)) error = "Couldn't open file " + localPath;
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+
+        public AssetBundle assetBundle
+        {
+            get { return localPath != null && error == null ? AssetBundle.LoadFromFile(localPath) : null; }
+        }
+
+        public void Dispose() { }
+    }
+}

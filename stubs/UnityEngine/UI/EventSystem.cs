@@ -1,0 +1,115 @@
+// Stand-in for Unity's event system (UnityEngine.EventSystems): event data, pointer handlers, and clicks by object or name for the host and tests. Not Unity's code.
+using System;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+namespace UnityEngine.EventSystems
+{
+	public abstract class UIBehaviour : MonoBehaviour { }
+
+	public interface IEventSystemHandler { }
+	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem) { }
+	}
+
+	public class PointerEventData : BaseEventData
+	{
+		public Vector2 position;
+		public GameObject pointerPress;
+		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+	}
+
+	public class StandaloneInputModule : UIBehaviour { }
+
+	public class EventSystem : UIBehaviour
+	{
+		static EventSystem s_Current;
+		public static EventSystem current
+		{
+			get { return s_Current ? s_Current : null; }
+			set { s_Current = value; }
+		}
+
+		void Awake() { if (!s_Current) s_Current = this; }
+		void OnEnable() { if (!s_Current) s_Current = this; }
+
+		// Visible: active in hierarchy, and no CanvasGroup on it or above it hidden.
+		public static bool IsVisible(GameObject go)
+		{
+			if (!go || !go.activeInHierarchy) return false;
+			for (var t = go.transform; t != null; t = t.parent)
+				foreach (var g in t.GetComponents<CanvasGroup>())
+					if (g.enabled && (g.alpha <= 0f || !g.blocksRaycasts)) return false;
+			return true;
+		}
+
+		// Clicks go to the nearest object (itself or a parent) with an enabled handler, as in
+		// Unity: pointer down, up, then click. Returns whether a click handler was reached.
+		public static bool Click(GameObject go)
+		{
+			if (!IsVisible(go)) return false;
+			var data = new PointerEventData(current);
+			data.pointerPress = Send<IPointerDownHandler>(go, data, h => h.OnPointerDown(data));
+			Send<IPointerUpHandler>(go, data, h => h.OnPointerUp(data));
+			var target = Handler<IPointerClickHandler>(go);
+			if (target == null) return false;
+			var button = target.GetComponent<Button>();
+			if (button && !button.IsInteractable()) return false;
+			data.pointerPress = target;
+			Send<IPointerClickHandler>(target, data, h => h.OnPointerClick(data));
+			return true;
+		}
+
+		public static bool ClickByName(string name)
+		{
+			var go = FindTopmost(name);
+			return go != null && Click(go);
+		}
+
+		// The last visible object of that name in draw order (depth-first, later siblings on top).
+		public static GameObject FindTopmost(string name)
+		{
+			GameObject found = null;
+			var stack = new Stack<Transform>();
+			var roots = new List<Transform>();
+			foreach (var go in EngineHost.AllObjects)
+				if (go && go.transform.parent == null) roots.Add(go.transform);
+			for (int i = roots.Count - 1; i >= 0; i--) stack.Push(roots[i]);
+			while (stack.Count > 0)
+			{
+				var t = stack.Pop();
+				if (!t.gameObject.activeInHierarchy) continue;
+				if (t.name == name && IsVisible(t.gameObject)) found = t.gameObject;
+				for (int i = t.childCount - 1; i >= 0; i--) stack.Push(t.GetChild(i));
+			}
+			return found;
+		}
+
+		static GameObject Handler<T>(GameObject go) where T : class
+		{
+			for (var t = go.transform; t != null; t = t.parent)
+				foreach (var c in t.GetComponents<Component>())
+					if (c is T && (!(c is Behaviour) || ((Behaviour)c).isActiveAndEnabled)) return t.gameObject;
+			return null;
+		}
+
+		static GameObject Send<T>(GameObject go, PointerEventData data, Action<T> call) where T : class
+		{
+			var target = Handler<T>(go);
+			if (target == null) return null;
+			foreach (var c in target.GetComponents<Component>())
+			{
+				var h = c as T;
+				if (h == null || (c is Behaviour && !((Behaviour)c).isActiveAndEnabled)) continue;
+				try { call(h); }
+				catch (Exception e) { Debug.LogError(e.ToString()); }
+			}
+			return target;
+		}
+	}
+}

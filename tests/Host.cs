@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// The engine stand-in is one shared world, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the game as the example host does: the scene's two objects, the frame loop and clicks.
+/// </summary>
+static class Host
+{
+    /// <summary>
+    /// Clears the world and points the save folder at a new empty one (or the given one).
+    /// </summary>
+    public static string Reset(string saveFolder = null)
+    {
+        EngineHost.Reset();
+        saveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(saveFolder);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveFolder);
+        Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", null);
+        Environment.SetEnvironmentVariable("POLY_EU_USER", null);
+        return saveFolder;
+    }
+
+    public static string Boot(string saveFolder = null)
+    {
+        saveFolder = Reset(saveFolder);
+        new GameObject("UICamera", typeof(Camera));
+        new GameObject("GameMain", typeof(GameMain));
+        EngineHost.Step();
+        EngineHost.Run(0.1f);
+        return saveFolder;
+    }
+
+    public static void Click(string name)
+    {
+        Assert.True(EventSystem.ClickByName(name), "nothing visible named " + name);
+        EngineHost.Step();
+    }
+
+    public static string Screen()
+    {
+        return UIDump.Screen();
+    }
+
+    /// <summary>
+    /// Puts a bundle "data" made of the given files (zlib-compressed, as the game ships them) in
+    /// place of the shipped one, so GameConfig.Init and Lang.Init read it by their own path.
+    /// </summary>
+    public static void UseDataBundle(params (string name, byte[] data)[] files)
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
+        Directory.CreateDirectory(dir);
+        foreach (var file in files)
+        {
+            File.WriteAllBytes(Path.Combine(dir, file.name + ".bytes"), Zip(file.data));
+        }
+        renrivel.NBAssetBundleManager.GetSingleton().AddLoadedAssetBundle("data", AssetBundle.LoadFromFile(dir));
+    }
+
+    public static byte[] Zip(byte[] data)
+    {
+        var output = new MemoryStream();
+        using (var zlib = new ZLibStream(output, CompressionLevel.Optimal))
+        {
+            zlib.Write(data, 0, data.Length);
+        }
+        return output.ToArray();
+    }
+}

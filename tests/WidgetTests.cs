@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+class WidgetProbe : IUIWidget { }
+
+// Jobs 18 and 19: the widget helpers, the utilities and the prefab components.
+public class WidgetTests
+{
+    static GameObject Ui(string name, Transform parent, float w, float h, params Type[] components)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        foreach (var c in components) go.AddComponent(c);
+        ((RectTransform)go.transform).sizeDelta = new Vector2(w, h);
+        if (parent) go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    static WidgetProbe Widget()
+    {
+        Host.Reset();
+        return Ui("W", null, 400, 400, typeof(WidgetProbe)).GetComponent<WidgetProbe>();
+    }
+
+    [Fact]
+    public void ChildrenControlsVisibilityAndFloat()
+    {
+        var w = Widget();
+        Ui("Btn", w.transform, 10, 10, typeof(Image), typeof(Button));
+        Ui("Tog", w.transform, 10, 10, typeof(Toggle));
+        Ui("Inp", w.transform, 10, 10, typeof(InputField));
+        Ui("Sld", w.transform, 10, 10, typeof(Slider));
+        var deep = Ui("Deep", Ui("Box", w.transform, 10, 10).transform, 10, 10, typeof(Text));
+        w.Install("Btn", "Tog", "Inp", "Sld", "Deep", "Nope");
+        Assert.Equal(5, w.Child.Count);
+        Assert.Same(deep.GetComponent<Text>(), w.GetChildComponent<Text>("Deep"));
+        w.Show("Deep", false);
+        Assert.False(w.GetVisible("Deep"));
+        w.setToggleStatus("Tog", true);
+        w.SetInputText("Inp", "hi");
+        w.SetSlider("Sld", 0.5f);
+        Assert.True(w.GetChildComponent<Toggle>("Tog").isOn);
+        Assert.Equal("hi", w.GetInputText("Inp"));
+        Assert.Equal(0.5f, w.GetChildComponent<Slider>("Sld").value);
+        w.Uninstall("Sld");
+        Assert.Null(w.GetChildComponent<Slider>("Sld"));
+        w.AddContentSizeFitter(deep);
+        Assert.Equal(ContentSizeFitter.FitMode.PreferredSize, deep.GetComponent<ContentSizeFitter>().verticalFit);
+
+        int clicks = 0;
+        w.AddButtonOnClick("Btn", () => clicks++);
+        Host.Click("Btn");
+        w.SetVisible(false);
+        Assert.False(w.gameObject.activeSelf);
+        w.SetVisible(true);
+        Assert.True(w.GetVisible());
+        w.Hide();
+        Assert.True(w.gameObject.activeSelf);
+        Assert.False(w.GetVisible());
+        EventSystem.ClickByName("Btn");
+        w.Show();
+        w.SetBtnEnable("Btn", false);
+        EventSystem.ClickByName("Btn");
+        Assert.Equal(1, clicks);
+
+        w.transform.localPosition = new Vector3(10, 10, 0);
+        w.Floated();
+        EngineHost.Run(1);
+        var moved = w.transform.localPosition - new Vector3(10, 10, 0);
+        Assert.True(moved.magnitude > 0 && Mathf.Abs(moved.x) <= 5 && Mathf.Abs(moved.y) <= 5);
+    }
+
+    [Fact]
+    public void ListOffsetsClampToBottomAndScrollSmoothly()
+    {
+        var w = Widget();
+        var list = Ui("List", w.transform, 100, 300, typeof(ScrollRect)).GetComponent<ScrollRect>();
+        var content = (RectTransform)Ui("Content", list.transform, 100, 500).transform;
+        list.content = content;
+        for (int i = 0; i < 5; i++) Ui("Item" + i, content, 100, 100);
+        Func<int, float> show = index => { w.ShowList(list, index); EngineHost.Step(); EngineHost.Step(); return content.anchoredPosition.y; };
+        Assert.Equal(100, show(1));
+        Assert.Equal(200, show(4));
+        Assert.Equal(0, show(0));
+        Assert.Equal(200, show(5));
+        list.horizontalScrollbar = Ui("Bar", list.transform, 100, 20, typeof(Scrollbar)).GetComponent<Scrollbar>();
+        Assert.Equal(220, show(3));
+
+        Assert.True(w.ShowDynamicList(list, 1));
+        Assert.Equal(100, content.anchoredPosition.y);
+        Assert.False(w.ShowDynamicList(list, 3));
+        Assert.Equal(200, content.anchoredPosition.y);
+
+        bool finished = false;
+        w.StartShowList(list, 1, true, 0.2f, () => finished = true);
+        EngineHost.Run(0.1f);
+        Assert.InRange(content.anchoredPosition.y, 100.5f, 199.5f);
+        Assert.False(finished);
+        EngineHost.Run(0.3f);
+        Assert.True(finished);
+        Assert.Equal(100, content.anchoredPosition.y);
+    }
+
+    [Fact]
+    public void TextRevealSkipsRichTextTagsWhole()
+    {
+        var w = Widget();
+        var text = Ui("T", w.transform, 10, 10, typeof(Text)).GetComponent<Text>();
+        const string s = "a<b>c</b>de";
+        text.text = s;
+        w.StartCoroutine(w.PlayTextAnim(text, 60));
+        var shown = new List<string>();
+        for (int i = 0; i < 30; i++)
+        {
+            EngineHost.Step();
+            var visible = text.text.Split("<color=#00000000>")[0];
+            if (!shown.Contains(visible)) shown.Add(visible);
+        }
+        Assert.Equal(new[] { "a", "a<b>c</b>", "a<b>c</b>d", s }, shown);
+        Assert.Equal(s, text.text);
+    }
+
+    [Fact]
+    public void UtilitiesTimeChildrenStoreAssertRotateGrayRectsCanvas()
+    {
+        var save = Host.Reset();
+        Assert.Equal("02:05", UIUtil.GetTimeStr(3725));
+        Assert.Equal("00:09", UIUtil.GetTimeStr(9));
+        var parent = new GameObject("P");
+        for (int i = 0; i < 3; i++) new GameObject("c").transform.SetParent(parent.transform);
+        GameUtil.DestoryAllChildren(parent.transform);
+        EngineHost.Step();
+        Assert.Equal(0, parent.transform.childCount);
+        Assert.Contains(LibraryTests.Logs(GameUtil.OpenStore), l => l.Contains("market://details?id=" + Application.identifier));
+        Assert.Throws<Exception>(() => GameUtil.Assert(false, "boom"));
+        GameUtil.Assert(true, "fine");
+        var turned = new Vector2(1, 0).Rotate(90);
+        Assert.Equal(0, turned.x, 4);
+        Assert.Equal(1, turned.y, 4);
+
+        var root = Ui("R", null, 200, 100, typeof(Image));
+        var hidden = Ui("H", root.transform, 10, 10, typeof(Image));
+        hidden.SetActive(false);
+        UIUtil.setImagesGray(root.transform, true);
+        var a = root.GetComponent<Image>().material;
+        Assert.NotNull(a);
+        Assert.NotNull(hidden.GetComponent<Image>().material);
+        Assert.NotSame(a, hidden.GetComponent<Image>().material);
+        UIUtil.setImagesGray(root.transform, false);
+        Assert.Null(hidden.GetComponent<Image>().material);
+
+        var rt = (RectTransform)root.transform;
+        rt.localScale = Vector3.one * 0.01f;
+        var world = rt.GetWorldRect(new Vector2(0.01f, 0.01f));
+        var camera = new GameObject("UICamera", typeof(Camera)).GetComponent<Camera>();
+        var screen = rt.GetScreenRect(camera, 1);
+        Assert.Equal(new[] { -1f, -0.5f, 2, 1, 567, 325, 200, 100 },
+            new[] { world.x, world.y, world.width, world.height, screen.x, screen.y, screen.width, screen.height }.Select(f => (float)Math.Round(f, 3)));
+
+        var file = Path.Combine(save, "shot.png");
+        MonoBehaviourSingleton<UISystem>.GetSingleton().SaveCanvas(file);
+        var png = File.ReadAllBytes(file);
+        Assert.Equal("PNG", Encoding.ASCII.GetString(png, 1, 3));
+        Assert.Equal(1334, png[18] << 8 | png[19]);
+        Assert.Equal(750, png[22] << 8 | png[23]);
+    }
+
+    static bool[] Art(string language)
+    {
+        Host.Reset();
+        Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", language);
+        var langs = new[] { SystemLanguage.ChineseSimplified, SystemLanguage.Japanese };
+        var title = new GameObject("Title").AddComponent<SwitchImage>();
+        title.ImageCn = new GameObject("Cn");
+        title.ImageEn = new GameObject("En");
+        title.ImageEn.SetActive(false);
+        var with = new GameObject("With").AddComponent<ShowWithLang>();
+        with.Languages = langs;
+        var without = new GameObject("Without").AddComponent<ShowWithouLang>();
+        without.Languages = langs;
+        var none = new GameObject("None").AddComponent<ShowWithLang>();
+        none.Languages = new SystemLanguage[0];
+        EngineHost.Step();
+        return new[] { title.ImageCn, title.ImageEn, with.gameObject, without.gameObject, none.gameObject }.Select(g => g.activeSelf).ToArray();
+    }
+
+    [Fact]
+    public void LanguageListsChooseTheArt()
+    {
+        Assert.Equal(new[] { true, false, true, false, false }, Art("ChineseSimplified"));
+        Assert.Equal(new[] { false, true, false, true, false }, Art("ChineseTraditional"));
+        Assert.Equal(new[] { false, true, true, false, false }, Art("Japanese"));
+        Host.Reset();
+    }
+
+    [Fact]
+    public void AnimatorDelayAndAnimateEventFollowAnimationEvents()
+    {
+        Host.Reset();
+        var deco = new GameObject("Deco", typeof(Image), typeof(Animator));
+        var anim = deco.GetComponent<Animator>();
+        anim.events.Add(new AnimatorEvent { method = "AnimateFinish", time = 0.5f });
+        var delay = deco.AddComponent<AnimatorDelay>();
+        delay.AutoHide = true;
+        delay.DelayTime = 1;
+        EngineHost.Run(1);
+        Assert.False(anim.enabled || deco.GetComponent<Image>().enabled);
+        EngineHost.Run(0.75f);
+        Assert.True(anim.enabled && deco.GetComponent<Image>().enabled);
+
+        var w = Widget();
+        var wa = w.gameObject.AddComponent<Animator>();
+        wa.parameterNames = new[] { "awake", "destory" };
+        wa.events.Add(new AnimatorEvent { method = "AnimateFinish", time = 0.2f, trigger = "destory" });
+        int done = 0;
+        w.DestoryWithAnim(() => done++);
+        EngineHost.Run(0.1f);
+        Assert.Equal(0, done);
+        EngineHost.Run(0.2f);
+        Assert.Equal(1, done);
+        wa.SetTrigger("destory");
+        EngineHost.Run(0.3f);
+        Assert.Equal(1, done);
+        wa.parameterNames = new string[0];
+        w.DestoryWithAnim(() => done++);
+        Assert.Equal(2, done);
+    }
+
+    [Fact]
+    public void ShakeUIAndColliderFitTransform()
+    {
+        Host.Reset();
+        var shake = new GameObject("Shake");
+        shake.transform.SetParent(new GameObject("P").transform);
+        shake.AddComponent<ShakeUI>();
+        EngineHost.Step();
+        var first = shake.transform.localPosition;
+        EngineHost.Step();
+        Assert.Equal(1.2f, shake.transform.localScale.x, 4);
+        Assert.True(first.magnitude <= 20 && first != shake.transform.localPosition);
+        shake.SetActive(false);
+        Assert.Equal(Vector3.zero, shake.transform.localPosition);
+        Assert.Equal(Vector3.one, shake.transform.localScale);
+
+        var box = Ui("Box", null, 100, 50, typeof(BoxCollider2D), typeof(ColliderFitTransform));
+        ((RectTransform)box.transform).pivot = Vector2.zero;
+        EngineHost.Step();
+        var collider = box.GetComponent<BoxCollider2D>();
+        Assert.Equal(new Vector2(50, 25), collider.offset);
+        Assert.Equal(new Vector2(100, 50), collider.size);
+    }
+}

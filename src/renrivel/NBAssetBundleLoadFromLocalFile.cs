@@ -37,8 +37,9 @@ namespace renrivel
 				if(Request != null && Request.isDone)
 				{
 					// The bundle is registered with the manager before delegates run, so they can
-					// look it up by name.
-					NBAssetBundleManager.GetSingleton().AddLoadedAssetBundle(this.Config.name, Request.assetBundle);
+					// look it up by name, unless a synchronous load registered it meanwhile.
+					if(NBAssetBundleManager.GetSingleton().GetLoadedAssetBundle(this.Config.name) == null)
+						NBAssetBundleManager.GetSingleton().AddLoadedAssetBundle(this.Config.name, Request.assetBundle);
 					this.Request = null;
 					this.done = true;
 					UnityEngine.Debug.Log("NBAssetBundleLoadFromLocalFile :" + this.Config.name + " Loaded");

@@ -28,7 +28,8 @@ while ((line = Console.ReadLine()) != null)
             {
                 Console.WriteLine("nothing visible to click: " + line);
             }
-            EngineHost.Step();
+            // A screen opened by the click starts in the next frame and its rows in the one after.
+            EngineHost.Run(2f / 60);
             break;
         case "press":
         case "release":

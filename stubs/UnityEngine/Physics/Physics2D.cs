@@ -53,6 +53,15 @@ namespace UnityEngine
                 }
             contacts = now;
 
+            // A solid contact that goes on is kept apart every frame (its message went on entering),
+            // so a body squeezed back into a wall cannot pass through it.
+            foreach (var (a, b) in now)
+            {
+                if (a == null || b == null || a.isTrigger || b.isTrigger || entered.Contains((a, b))) continue;
+                Vector2 n; float depth;
+                if (Overlap(a, b, out n, out depth)) Bounce(a.attachedRigidbody, b.attachedRigidbody, n, depth);
+            }
+
             foreach (var (a, b) in entered)
             {
                 if (a == null || b == null) continue;

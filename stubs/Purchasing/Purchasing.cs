@@ -61,7 +61,6 @@ namespace UnityEngine.Purchasing
         }
         public string localizedPriceString { get; }
         public decimal localizedPrice { get; }
-        public string isoCurrencyCode => "USD";
     }
 
     public class Product
@@ -73,7 +72,6 @@ namespace UnityEngine.Purchasing
         }
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
-        public bool availableToPurchase => true;
     }
 
     public class ProductCollection
@@ -95,8 +93,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(string productId);
-        void InitiatePurchase(Product product);
-        void ConfirmPendingPurchase(Product product);
     }
 
     public interface IStoreListener
@@ -151,7 +147,5 @@ namespace UnityEngine.Purchasing
             }
             listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
-
-        public void ConfirmPendingPurchase(Product product) { }
     }
 }

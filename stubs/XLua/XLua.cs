@@ -13,9 +13,6 @@ namespace XLua
     [AttributeUsage(AttributeTargets.All)]
     public class LuaCallCSharpAttribute : Attribute { }
 
-    [AttributeUsage(AttributeTargets.All)]
-    public class CSharpCallLuaAttribute : Attribute { }
-
     public class LuaEnv : IDisposable
     {
         private static bool setUp;

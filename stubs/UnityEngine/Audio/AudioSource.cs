@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
         public float volume = 1f;
         public float pitch = 1f;
         public Audio.AudioMixerGroup outputAudioMixerGroup;
@@ -16,7 +15,6 @@ namespace UnityEngine
 
         public void Play() { playing = clip != null; time = 0; }
         public void Stop() { playing = false; time = 0; }
-        public void Pause() { playing = false; }
 
         internal override void EngineUpdate()
         {

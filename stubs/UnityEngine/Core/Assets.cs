@@ -9,8 +9,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] _bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { _bytes = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes, string name) { _bytes = bytes; _name = name; }
         public byte[] bytes { get { return _bytes; } }
         public string text
@@ -90,9 +88,7 @@ namespace UnityEngine
         static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
         public static Object Load(string path) { return AssetFiles.Load(AssetFiles.Find(Root, path)); }
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-        public static Object Load(string path, Type systemTypeInstance) { var o = Load(path); return systemTypeInstance.IsInstanceOfType(o) ? o : null; }
         public static void UnloadAsset(Object assetToUnload) { if (assetToUnload != null) AssetFiles.Forget(assetToUnload); }
-        public static AsyncOperation UnloadUnusedAssets() { var a = new AsyncOperation(); a.Complete(); return a; }
     }
 
     public class AssetBundle : Object
@@ -125,10 +121,7 @@ namespace UnityEngine
             return o;
         }
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name) as T; }
-        public Object LoadAsset(string name, Type type) { var o = LoadAsset(name); return type.IsInstanceOfType(o) ? o : null; }
         public AssetBundleRequest LoadAssetAsync(string name) { var r = new AssetBundleRequest { asset = LoadAsset(name) }; r.Complete(); return r; }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { var r = new AssetBundleRequest { asset = LoadAsset<T>(name) }; r.Complete(); return r; }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) { var r = new AssetBundleRequest { asset = LoadAsset(name, type) }; r.Complete(); return r; }
 
         IEnumerable<string> Files()
         {
@@ -158,7 +151,6 @@ namespace UnityEngine
     public class AssetBundleRequest : AsyncOperation
     {
         public Object asset { get; internal set; }
-        public Object[] allAssets { get { return asset == null ? new Object[0] : new[] { asset }; } }
     }
 
     public class AssetBundleManifest : Object
@@ -193,6 +185,5 @@ namespace UnityEngine
             }
             return seen.ToArray();
         }
-        public string[] GetDirectDependencies(string assetBundleName) { string[] d; return deps.TryGetValue(assetBundleName, out d) ? d.ToArray() : new string[0]; }
     }
 }

@@ -194,14 +194,9 @@ namespace UnityEngine
         public static float timeScale { get { return _timeScale; } set { _timeScale = Math.Max(0, value); } }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get { return (float)_time; } }
-        public static float timeSinceLevelLoad { get { return (float)_time; } }
-        public static float unscaledTime { get { return (float)_unscaled; } }
         public static float realtimeSinceStartup { get { return (float)_unscaled; } }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return (float)_time; } }
 
         internal static void Advance(float dt)
         {
@@ -213,7 +208,6 @@ namespace UnityEngine
         }
         internal static void Reset() { _timeScale = 1; _time = 0; _unscaled = 0; deltaTime = 0; unscaledDeltaTime = 0; }
         internal static double timeExact { get { return _time; } }
-        internal static double unscaledExact { get { return _unscaled; } }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -228,16 +222,8 @@ namespace UnityEngine
             Application.Report(s, type);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-        public static void Assert(bool condition, object message = null) { if (!condition) Write(LogType.Assert, message ?? "Assertion failed"); }
     }
 
     public enum RuntimePlatform
@@ -262,14 +248,8 @@ namespace UnityEngine
         internal static void Report(string s, LogType t) { var h = logMessageReceived; if (h != null) h(s, "", t); }
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static string identifier { get { return "com.example.game"; } }
         public static string version { get { return "1.0"; } }
-        public static string productName { get { return "Game"; } }
-        public static int targetFrameRate { get; set; } = 60;
-        public static bool runInBackground { get; set; }
 
         public static string persistentDataPath
         {
@@ -307,7 +287,6 @@ namespace UnityEngine
             return null;
         }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { var p = Path.Combine(Path.GetTempPath(), identifier); Directory.CreateDirectory(p); return p; } }
 
         public static SystemLanguage systemLanguage
         {
@@ -319,16 +298,12 @@ namespace UnityEngine
             }
         }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class Screen
     {
         public static int width { get { return 1334; } }
         public static int height { get { return 750; } }
-        public static float dpi { get { return 326; } }
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static int sleepTimeout { get; set; }
     }
 
     public static class PlayerPrefs
@@ -362,14 +337,8 @@ namespace UnityEngine
             return Data.TryGetValue(key, out v) && v.Length > 1 && v[0] == type ? v.Substring(2) : null;
         }
         public static void SetInt(string key, int value) { Set(key, "i:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Set(key, "s:" + value); }
         public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
-        public static float GetFloat(string key, float defaultValue = 0) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save()
         {
             var d = Data;
@@ -380,12 +349,7 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "MainUI" };
-        public int value;
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public static partial class Physics2D

@@ -103,7 +103,7 @@ namespace UnityEngine
             try
             {
                 var mt = MemberType(m);
-                object v = name == "localEulerAngles" && !value.Contains(',') ? new Vector3(0, 0, Float(value)) : Parse(value, mt, names);
+                object v = Parse(value, mt, names);
                 SetValue(target, m, v);
             }
             catch (Exception ex) { Debug.LogError("Prefab: cannot set " + target.GetType().Name + "." + name + " = " + value + ": " + ex.Message); }
@@ -152,7 +152,6 @@ namespace UnityEngine
             float P(int i, float d) { return i < p.Length ? p[i] : d; }
             if (t == typeof(Vector2)) return new Vector2(P(0, 0), P(1, 0));
             if (t == typeof(Vector3)) return new Vector3(P(0, 0), P(1, 0), P(2, 0));
-            if (t == typeof(Vector4)) return new Vector4(P(0, 0), P(1, 0), P(2, 0), P(3, 0));
             if (t == typeof(Color)) return new Color(P(0, 0), P(1, 0), P(2, 0), P(3, 1));
             if (t == typeof(Rect)) return new Rect(P(0, 0), P(1, 0), P(2, 0), P(3, 0));
             if (t == typeof(Quaternion)) return Quaternion.Euler(P(0, 0), P(1, 0), P(2, 0));

@@ -28,7 +28,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-        public Transform root { get { var t = this; while ((object)t._parent != null) t = t._parent; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -52,7 +51,6 @@ namespace UnityEngine
         }
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-        public int GetSiblingIndex() { return (object)_parent == null ? 0 : _parent.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if ((object)_parent == null) return;
@@ -60,8 +58,6 @@ namespace UnityEngine
             _parent.children.Insert(Math.Max(0, Math.Min(index, _parent.children.Count)), this);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
         public Transform Find(string n)
         {
@@ -75,7 +71,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
 
         public Vector3 position
         {
@@ -91,11 +86,7 @@ namespace UnityEngine
         {
             get { var s = localScale; return (object)_parent == null ? s : Vector3.Scale(_parent.lossyScale, s); }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -109,11 +100,7 @@ namespace UnityEngine
             var s = localScale;
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 d) { localPosition += localRotation * d; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
             var q = Quaternion.Euler(eulers);
@@ -121,12 +108,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
         public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
     }
 
     public sealed class RectTransform : Transform
@@ -137,9 +118,6 @@ namespace UnityEngine
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 anchoredPosition;
         float z;
-
-        public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
 
         Vector2 RefPoint()
         {
@@ -153,11 +131,6 @@ namespace UnityEngine
         {
             get { var p = RefPoint() + anchoredPosition; return new Vector3(p.x, p.y, z); }
             set { anchoredPosition = (Vector2)value - RefPoint(); z = value.z; }
-        }
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(anchoredPosition.x, anchoredPosition.y, z); }
-            set { anchoredPosition = value; z = value.z; }
         }
         public Rect rect
         {
@@ -188,15 +161,6 @@ namespace UnityEngine
                 sizeDelta += o;
                 anchoredPosition += Vector2.Scale(o, pivot);
             }
-        }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            var pr = _parent as RectTransform;
-            int i = (int)axis;
-            float ps = (object)pr == null ? 0 : (i == 0 ? pr.rect.width : pr.rect.height);
-            var sd = sizeDelta;
-            sd[i] = size - ps * (anchorMax[i] - anchorMin[i]);
-            sizeDelta = sd;
         }
         public void GetLocalCorners(Vector3[] c)
         {

@@ -9,7 +9,6 @@ namespace UnityEngine.Networking
     public class DownloadHandler
     {
         public byte[] data { get; internal set; }
-        public string text { get { return data == null ? null : System.Text.Encoding.UTF8.GetString(data); } }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -27,7 +26,6 @@ namespace UnityEngine.Networking
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public bool isNetworkError { get; private set; }
-        public bool isHttpError { get { return responseCode >= 400; } }
         public bool isDone { get { return task == null || task.IsCompleted; } }
         Task task;
         Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);

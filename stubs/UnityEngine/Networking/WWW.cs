@@ -11,7 +11,6 @@ namespace UnityEngine
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public bool isDone { get { return task == null || task.IsCompleted; } }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
         Task task;
         string localPath;
 

@@ -66,6 +66,5 @@ namespace UnityEngine
         public ContactPoint2D[] contacts;
 
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-        public Transform transform { get { return gameObject.transform; } }
     }
 }

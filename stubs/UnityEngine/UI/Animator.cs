@@ -50,7 +50,6 @@ namespace UnityEngine
 		}
 
 		public void SetTrigger(string name) { Restart(name); }
-		public void ResetTrigger(string name) { }
 		public void Rebind() { Restart(""); }
 
 		void OnEnable() { Restart(""); }

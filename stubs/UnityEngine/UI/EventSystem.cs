@@ -19,7 +19,6 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData : BaseEventData
 	{
-		public Vector2 position;
 		public GameObject pointerPress;
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	}

@@ -21,12 +21,6 @@ namespace UnityEngine
 			var c = transform.position;
 			return new Vector3((p.x - c.x) * PixelsPerUnit + Screen.width / 2f, (p.y - c.y) * PixelsPerUnit + Screen.height / 2f, p.z - c.z);
 		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 s)
-		{
-			var c = transform.position;
-			return new Vector3((s.x - Screen.width / 2f) / PixelsPerUnit + c.x, (s.y - Screen.height / 2f) / PixelsPerUnit + c.y, s.z + c.z);
-		}
 	}
 
 	public class Texture : Object
@@ -45,7 +39,6 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public void ReadPixels(Rect source, int destX, int destY) { }
-		public void Apply() { }
 
 		// An all-black RGB PNG of the texture's size.
 		public byte[] EncodeToPNG()
@@ -88,8 +81,6 @@ namespace UnityEngine
 			WriteBE(s, ~crc);
 		}
 	}
-
-	public class Sprite : Object { }
 
 	public class Material : Object
 	{

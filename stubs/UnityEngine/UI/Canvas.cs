@@ -18,7 +18,9 @@ namespace UnityEngine
 			set
 			{
 				m_RenderMode = value;
-				if (value == RenderMode.ScreenSpaceCamera) transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+				if (value != RenderMode.ScreenSpaceCamera) return;
+				transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+				gameObject.AddComponent<RectTransform>().sizeDelta = new Vector2(1334, 750);
 			}
 		}
 	}

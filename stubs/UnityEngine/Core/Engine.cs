@@ -27,7 +27,6 @@ namespace UnityEngine
                     if (r is IEnumerator e && c is MonoBehaviour m && !m.destroyed) m.StartCoroutine(e);
                 }
             foreach (var c in Behaviours(objs)) if (c.started && c.enabledState && !c.destroyed) Messages.Invoke(c, "Update");
-            foreach (var c in Behaviours(objs)) if (c.started && c.enabledState && !c.destroyed) Messages.Invoke(c, "LateUpdate");
             foreach (var c in Behaviours(objs))
                 if (c.isActiveAndEnabled)
                 {
@@ -79,7 +78,7 @@ namespace UnityEngine
             foreach (var ch in go.transform.children.ToArray()) Refresh(ch.gameObject);
         }
 
-        internal static void Sync(Component c, bool unused = false)
+        internal static void Sync(Component c)
         {
             if (c.destroyed || (object)c._gameObject == null) return;
             bool active = c._gameObject.activeInHierarchy;

@@ -122,7 +122,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c._gameObject = this;
             components.Add(c);
-            EngineHost.Sync(c, activeInHierarchy);
+            EngineHost.Sync(c);
             return c;
         }
 
@@ -210,7 +210,7 @@ namespace UnityEngine
         public bool enabled
         {
             get { return _enabled; }
-            set { if (_enabled == value) return; _enabled = value; if ((object)_gameObject != null && !destroyed) EngineHost.Sync(this, _gameObject.activeInHierarchy); }
+            set { if (_enabled == value) return; _enabled = value; if ((object)_gameObject != null && !destroyed) EngineHost.Sync(this); }
         }
         public bool isActiveAndEnabled { get { return !destroyed && _enabled && (object)_gameObject != null && _gameObject.activeInHierarchy; } }
         internal virtual void EngineUpdate() { }

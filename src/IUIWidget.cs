@@ -727,6 +727,7 @@ public class IUIWidget : IEventObserver
 					//设置列表内容物的高度(为了后面GetComponent的width设定)
 					var size = contentParent.sizeDelta;
 					size.Set(contentParent.sizeDelta.x,height);
+					contentParent.sizeDelta = size;
 			}
 			// Content no taller than the viewport cannot scroll, so any index falls back to the
 			// top.

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -71,5 +74,46 @@ static class Host
             zlib.Write(data, 0, data.Length);
         }
         return output.ToArray();
+    }
+}
+
+/// <summary>
+/// A web server on 127.0.0.1 that answers every request with the given handler; UNITY_WEB_HOST
+/// points at it until it is disposed.
+/// </summary>
+sealed class LocalWebHost : IDisposable
+{
+    readonly HttpListener server = new HttpListener();
+    public int Requests;
+
+    public LocalWebHost(Action<HttpListenerContext> answer)
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        server.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    var context = server.GetContext();
+                    Interlocked.Increment(ref Requests);
+                    answer(context);
+                    context.Response.Close();
+                }
+            }
+            catch (Exception) { }
+        }) { IsBackground = true }.Start();
+        Environment.SetEnvironmentVariable("UNITY_WEB_HOST", "http://127.0.0.1:" + port);
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("UNITY_WEB_HOST", null);
+        server.Close();
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
 using renrivel;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -92,35 +95,49 @@ public class LibraryTests
     }
 
     [Fact]
-    public void MergeFetchesCopiesAndWritesVersionThenHasNothingToDo()
+    public void MergeDownloadsFromTheWebHostCopiesAndWritesVersionThenHasNothingToDo()
     {
         var save = Host.Reset();
         var m = Manager();
         Assert.Equal("NULL", m.VersionManager.Hash);
-        // The server path is relative ("Android/<version>/"), so the test serves it from the working folder.
-        var server = Path.Combine(save, "server");
-        var dir = Path.Combine(server, "Android", Application.version);
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "v2.txt"), "lib,h2,false\ndata,h2,true\n");
-        File.WriteAllText(Path.Combine(dir, "lib"), "LIB");
+        var packed = new MemoryStream();
+        ZipFile.CreateFromDirectory(Bundle("core"), packed);
+        var asked = new List<string>();
         int calls = 0;
-        var cwd = Directory.GetCurrentDirectory();
-        try
+        var log = Logs(() =>
         {
-            Directory.SetCurrentDirectory(server);
-            m.VersionManager.StartCoroutine(m.VersionManager.Merge("v2", false, () => calls++));
-            EngineHost.Run(1);
-        }
-        finally { Directory.SetCurrentDirectory(cwd); }
+            using (new LocalWebHost(context =>
+            {
+                var path = context.Request.Url.AbsolutePath;
+                lock (asked) asked.Add(path);
+                if (path.EndsWith("/v2.txt")) context.Response.OutputStream.Write(Encoding.UTF8.GetBytes("core,h2,false\ndata,h2,true\n"));
+                else if (path.EndsWith("/core")) context.Response.OutputStream.Write(packed.ToArray());
+                else context.Response.StatusCode = 404;
+            }))
+            {
+                m.VersionManager.StartCoroutine(m.VersionManager.Merge("v2", false, () => calls++));
+                for (int i = 0; i < 300 && calls == 0; i++)
+                {
+                    Thread.Sleep(10);
+                    EngineHost.Step();
+                }
+            }
+        });
         Assert.Equal(1, calls);
-        Assert.Equal("LIB", File.ReadAllText(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, "lib")));
-        Assert.True(File.Exists(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, "data")));
+        var server = "/Android/" + Application.version + "/";
+        Assert.Equal(new[] { server + "v2.txt", server + "core" }, asked);
+        Assert.Contains(log, s => s.StartsWith("Write local file success:"));
+        var copy = AssetBundle.LoadFromFile(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, "data"));
+        Assert.Equal(m.LoadAsset<TextAsset>("data/GameConfig").bytes, copy.LoadAsset<TextAsset>("GameConfig").bytes);
 
         Host.Reset(save);
         m = Manager();
         Assert.Equal("v2", m.VersionManager.Hash);
-        Assert.Equal(ASSET_BUNDLE_TYPE.DownloadPath, m.VersionManager.GetAssetBundleConfig("lib").type);
+        Assert.Equal(ASSET_BUNDLE_TYPE.DownloadPath, m.VersionManager.GetAssetBundleConfig("core").type);
         Assert.Equal("h2", m.VersionManager.GetAssetBundleConfig("data").hash);
+        var op = m.LoadAssetAsync("core", "Base");
+        EngineHost.Step();
+        Assert.Equal("base", op.GetAsset<TextAsset>().text.Trim());
         m.ManagerStatus = NBAssetBundleManager.Status.Initialize;
         m.VersionManager.StartCoroutine(m.VersionManager.Merge("v2", false, () => calls++));
         EngineHost.Step();
@@ -161,9 +178,11 @@ public class LibraryTests
         System.Threading.Thread.Sleep(50);
         Assert.False(wrapped.HasEnded || wrappedFn.HasEnded);
         Assert.Equal(-1, ran);
-
-        Assert.True(NullDispatcher.Null.Dispatch(act).HasEnded);
+        Assert.Same(wrapped, NullDispatcher.Null.Dispatch(wrapped));
+        Assert.True(wrapped.HasEnded);
         Assert.Equal(main, ran);
+        UnityThreadHelper.TaskDistributor.Dispatch(wrappedFn);
+        Assert.NotEqual(main, wrappedFn.Result);
         var failed = NullDispatcher.Null.Dispatch((Action)(() => throw new InvalidOperationException()));
         Assert.IsType<InvalidOperationException>(failed.Exception);
     }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using com.adjust.sdk;
@@ -175,34 +173,11 @@ public class ServiceTests
         Assert.False(user.HasSkin(2));
         Assert.Null(user.GetLevelInfo(0));
 
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        var server = new HttpListener();
-        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        server.Start();
-        int requests = 0;
         const string date = "Thu, 02 Jan 2025 03:04:05 GMT";
-        new Thread(() =>
-        {
-            try
-            {
-                while (true)
-                {
-                    var context = server.GetContext();
-                    Interlocked.Increment(ref requests);
-                    context.Response.Headers["Date"] = date;
-                    context.Response.Close();
-                }
-            }
-            catch (Exception) { }
-        }) { IsBackground = true }.Start();
-        Environment.SetEnvironmentVariable("UNITY_WEB_HOST", "http://127.0.0.1:" + port);
-        try
+        using (var web = new LocalWebHost(context => context.Response.Headers["Date"] = date))
         {
             EngineHost.Run(9);
-            Assert.Equal(0, requests);
+            Assert.Equal(0, web.Requests);
             Assert.Equal(0, user.UserInfo.NextRewardTime);
             EngineHost.Run(1);
             for (int i = 0; i < 300 && user.UserInfo.NextRewardTime == 0; i++)
@@ -210,18 +185,13 @@ public class ServiceTests
                 Thread.Sleep(10);
                 EngineHost.Step();
             }
-            Assert.Equal(1, requests);
+            Assert.Equal(1, web.Requests);
             int now = (int)(DateTime.Parse(date).Ticks / 10000000);
             Assert.Equal(now, user.UserInfo.NextRewardTime);
             Assert.Equal(now, ProtobufHelper.DeSerializeProto<UserInfo>(Path.Combine(save, "user.bin")).NextRewardTime);
 
             user.GetRewardCoin();
             Assert.InRange(user.UserInfo.NextRewardTime - now, GameUser.REWARD_TIME, GameUser.REWARD_TIME + 5);
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("UNITY_WEB_HOST", null);
-            server.Close();
         }
     }
 }

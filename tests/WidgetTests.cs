@@ -81,7 +81,7 @@ public class WidgetTests
     {
         var w = Widget();
         var list = Ui("List", w.transform, 100, 300, typeof(ScrollRect)).GetComponent<ScrollRect>();
-        var content = (RectTransform)Ui("Content", list.transform, 100, 500).transform;
+        var content = (RectTransform)Ui("Content", list.transform, 100, 0).transform;
         list.content = content;
         for (int i = 0; i < 5; i++) Ui("Item" + i, content, 100, 100);
         Func<int, float> show = index => { w.ShowList(list, index); EngineHost.Step(); EngineHost.Step(); return content.anchoredPosition.y; };

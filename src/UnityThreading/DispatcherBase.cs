@@ -20,16 +20,22 @@ namespace UnityThreading
 
 		public Task Dispatch(Action action)
 		{
-			CheckAccessLimitation();
-			Task task = Task.Create(action);
-			AddTask(task);
-			return task;
+			return Dispatch(Task.Create(action));
 		}
 
 		public Task<T> Dispatch<T>(Func<T> function)
 		{
-			CheckAccessLimitation();
 			Task<T> task = new Task<T>(function);
+			Dispatch((Task)task);
+			return task;
+		}
+
+		/// <summary>
+		/// Hands a ready task (such as one made by AsTask) to this dispatcher to run.
+		/// </summary>
+		public Task Dispatch(Task task)
+		{
+			CheckAccessLimitation();
 			AddTask(task);
 			return task;
 		}

@@ -1,7 +1,8 @@
-// Stand-in for the Unity engine (UnityEngine): assets, Resources and asset bundles read from folders. Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): assets, Resources and asset bundles read from folders (or their zip file form). Not Unity's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 
 namespace UnityEngine
@@ -100,11 +101,25 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(path)) return null;
             path = Path.GetFullPath(path).TrimEnd('/', '\\');
+            if (File.Exists(path)) path = Unpack(path);
             var dir = Path.GetDirectoryName(path);
             if (!Directory.Exists(path) && Directory.Exists(dir))
                 path = Directory.GetDirectories(dir).FirstOrDefault(d => string.Equals(Path.GetFileName(d), Path.GetFileName(path), StringComparison.OrdinalIgnoreCase));
             if (path == null || !Directory.Exists(path)) return null;
             return new AssetBundle { folder = path, _name = Path.GetFileName(path) };
+        }
+        // A bundle's file form is the zip archive of its folder; a loaded file is unpacked to a folder of its own.
+        internal static byte[] Pack(string folder)
+        {
+            var zip = new MemoryStream();
+            ZipFile.CreateFromDirectory(folder, zip);
+            return zip.ToArray();
+        }
+        static string Unpack(string file)
+        {
+            var to = Path.Combine(Path.GetTempPath(), "unity-bundles", Guid.NewGuid().ToString("N"), Path.GetFileName(file));
+            try { ZipFile.ExtractToDirectory(file, to); return to; }
+            catch (InvalidDataException) { return null; }
         }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {

@@ -50,7 +50,7 @@ namespace UnityEngine.Networking
 
         public void Dispose() { }
 
-        // The URL's scheme and host are replaced by UNITY_WEB_HOST; without it nothing leaves the machine.
+        // The URL's scheme and host are replaced by UNITY_WEB_HOST (a URL with no scheme is a path on it); without it nothing leaves the machine.
         internal static Task Fetch(string url, Action<long, byte[], Dictionary<string, string>, string> done)
         {
             var hdrs = new Dictionary<string, string>();
@@ -65,7 +65,7 @@ namespace UnityEngine.Networking
                 try
                 {
                     var to = new Uri(host);
-                    var target = new UriBuilder(new Uri(url)) { Scheme = to.Scheme, Host = to.Host, Port = to.Port }.Uri;
+                    var target = url.Contains("://") ? new UriBuilder(new Uri(url)) { Scheme = to.Scheme, Host = to.Host, Port = to.Port }.Uri : new Uri(to, url);
                     using (var resp = await client.GetAsync(target))
                     {
                         byte[] body = await resp.Content.ReadAsByteArrayAsync();

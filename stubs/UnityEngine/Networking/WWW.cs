@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWW (UnityEngine): reads local paths and file:// URLs, http(s) through UnityWebRequest's host rewrite. Not Unity's code.
+// Stand-in for Unity's WWW (UnityEngine): reads absolute local paths and file:// URLs (a bundle folder as its file form); any other URL is a web request through UnityWebRequest's host rewrite. Not Unity's code.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -17,13 +17,13 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            if (url.StartsWith("http://") || url.StartsWith("https://"))
+            if (!url.StartsWith("file://") && (url.Contains("://") || !Path.IsPathRooted(url)))
             {
                 task = Networking.UnityWebRequest.Fetch(url, (code, body, hdrs, err) => { bytes = body ?? new byte[0]; error = err; });
                 return;
             }
             localPath = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
-            try { bytes = File.Exists(localPath) ? File.ReadAllBytes(localPath) : new byte[0]; }
+            try { bytes = File.Exists(localPath) ? File.ReadAllBytes(localPath) : Directory.Exists(localPath) ? AssetBundle.Pack(localPath) : new byte[0]; }
             catch (Exception e) { error = e.Message; }
             if (!File.Exists(localPath) && !Directory.Exists(localPath)) error = "Couldn't open file " + localPath;
         }

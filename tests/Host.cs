@@ -17,22 +17,23 @@ using Xunit;
 static class Host
 {
     /// <summary>
-    /// Clears the world and points the save folder at a new empty one (or the given one).
+    /// Clears the world and points the save folder at a new empty one (or the given one), and
+    /// the system language at the given one (default English).
     /// </summary>
-    public static string Reset(string saveFolder = null)
+    public static string Reset(string saveFolder = null, string language = null)
     {
         EngineHost.Reset();
         saveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(saveFolder);
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saveFolder);
-        Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", null);
+        Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", language);
         Environment.SetEnvironmentVariable("POLY_EU_USER", null);
         return saveFolder;
     }
 
-    public static string Boot(string saveFolder = null)
+    public static string Boot(string saveFolder = null, string language = null)
     {
-        saveFolder = Reset(saveFolder);
+        saveFolder = Reset(saveFolder, language);
         new GameObject("UICamera", typeof(Camera));
         new GameObject("GameMain", typeof(GameMain));
         EngineHost.Step();

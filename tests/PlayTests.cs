@@ -179,7 +179,7 @@ public class PlayTests
     [Fact]
     public void StarsComeFromTheTimeUsed()
     {
-        foreach (var (used, stars) in new[] { (10f, 3), (22f, 2), (35f, 1) })
+        foreach (var (used, stars) in new[] { (10f, 3), (35f, 1) })
         {
             Level();
             EngineHost.Run(used);

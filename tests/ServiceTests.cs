@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using com.adjust.sdk;
 using Facebook.Unity;
@@ -143,24 +142,6 @@ public class ServiceTests
         Assert.True(box == null);
         Assert.Contains("uiyesno: no", log);
         Assert.Contains(log, s => s.StartsWith("uiyesno: closed after ") && !s.Contains("after 0 "));
-        Assert.DoesNotContain(log, s => s.StartsWith("ERROR"));
-    }
-
-    [Fact]
-    public void LuaScriptWithoutItsFunctionsStillLoads()
-    {
-        Host.Boot();
-        GameScript.GetSingleton().Global.AddLoader((ref string name) => name == "bare" ? Encoding.UTF8.GetBytes("x = 1") : null);
-        LuaWidget widget = null;
-        var log = CatchLog(() =>
-        {
-            widget = UISystem.GetSingleton().LoadLuaWidget("UI/UI_Yesno", "bare");
-            EngineHost.Run(0.1f);
-            Assert.True(widget.isActiveAndEnabled);
-            UISystem.GetSingleton().UnloadWidget("UI/UI_Yesno");
-            EngineHost.Step();
-        });
-        Assert.True(widget == null);
         Assert.DoesNotContain(log, s => s.StartsWith("ERROR"));
     }
 

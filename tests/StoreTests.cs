@@ -22,6 +22,7 @@ public class StoreTests
             EngineHost.Run(0.1f);
             Assert.Contains("\"4,49 €\"", Host.Screen());
             Assert.DoesNotContain("\"$4.99\"", Host.Screen());
+            Assert.Contains("\"$19.99\"", Host.Screen()); // a product the store does not list keeps the config's price
             var buy = store.GetComponentsInChildren<UIStoreItem>().Single(i => i.Iap.name == "Iap_Gold2").Child["Btn_Buy"];
 
             // The stand-in store declines: nothing granted, nothing tracked.

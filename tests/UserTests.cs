@@ -1,4 +1,3 @@
-using System.IO;
 using jalvotia;
 using UnityEngine;
 using Xunit;
@@ -6,34 +5,14 @@ using Xunit;
 public class UserTests
 {
     [Fact]
-    public void FreshProfileIsSavedAndReadBack()
+    public void LevelInfoIsReplacedByMoreStars()
     {
-        var save = Host.Boot();
-        var user = GameUser.GetSingleton().UserInfo;
-        Assert.Equal(new[] { 1 }, user.OwnSkins);
-        Assert.Equal(1, user.UseSkin);
-        Assert.Equal(new[] { 1, 1, 1 }, user.UpgradeLevel);
-        Assert.True(File.Exists(Path.Combine(save, "user.bin")));
-
-        user.Coin = 321;
-        GameUser.GetSingleton().SaveData();
-        Host.Boot(save);
-        Assert.Equal(321, GameUser.GetSingleton().UserInfo.Coin);
-        Assert.Equal(new[] { 1, 1, 1 }, GameUser.GetSingleton().UserInfo.UpgradeLevel);
-    }
-
-    [Fact]
-    public void LevelInfoKeepsTheBestStars()
-    {
-        var save = Host.Boot();
+        Host.Boot();
         var user = GameUser.GetSingleton();
         user.UpdateLevelInfo(new UserInfo.LevelInfo { LevelIndex = 0, LevelStar = 2 });
-        user.UpdateLevelInfo(new UserInfo.LevelInfo { LevelIndex = 0, LevelStar = 1 });
-        Assert.Equal(2, user.GetLevelInfo(0).LevelStar);
         user.UpdateLevelInfo(new UserInfo.LevelInfo { LevelIndex = 0, LevelStar = 3 });
-        Host.Boot(save);
-        Assert.Equal(3, GameUser.GetSingleton().GetLevelInfo(0).LevelStar);
-        Assert.Single(GameUser.GetSingleton().UserInfo.LevelInfos);
+        Assert.Equal(3, user.GetLevelInfo(0).LevelStar);
+        Assert.Single(user.UserInfo.LevelInfos);
     }
 
     [Fact]

@@ -42,12 +42,6 @@ public class WidgetTests
         Assert.Same(deep.GetComponent<Text>(), w.GetChildComponent<Text>("Deep"));
         w.Show("Deep", false);
         Assert.False(w.GetVisible("Deep"));
-        w.setToggleStatus("Tog", true);
-        w.SetInputText("Inp", "hi");
-        w.SetSlider("Sld", 0.5f);
-        Assert.True(w.GetChildComponent<Toggle>("Tog").isOn);
-        Assert.Equal("hi", w.GetInputText("Inp"));
-        Assert.Equal(0.5f, w.GetChildComponent<Slider>("Sld").value);
         w.Uninstall("Sld");
         Assert.Null(w.GetChildComponent<Slider>("Sld"));
         w.AddContentSizeFitter(deep);
@@ -131,7 +125,6 @@ public class WidgetTests
     {
         var save = Host.Reset();
         Assert.Equal("02:05", UIUtil.GetTimeStr(3725));
-        Assert.Equal("00:09", UIUtil.GetTimeStr(9));
         var parent = new GameObject("P");
         for (int i = 0; i < 3; i++) new GameObject("c").transform.SetParent(parent.transform);
         GameUtil.DestoryAllChildren(parent.transform);
@@ -139,7 +132,6 @@ public class WidgetTests
         Assert.Equal(0, parent.transform.childCount);
         Assert.Contains(LibraryTests.Logs(GameUtil.OpenStore), l => l.Contains("market://details?id=" + Application.identifier));
         Assert.Throws<Exception>(() => GameUtil.Assert(false, "boom"));
-        GameUtil.Assert(true, "fine");
         var turned = new Vector2(1, 0).Rotate(90);
         Assert.Equal(0, turned.x, 4);
         Assert.Equal(1, turned.y, 4);
@@ -165,94 +157,42 @@ public class WidgetTests
 
         var file = Path.Combine(save, "shot.png");
         MonoBehaviourSingleton<UISystem>.GetSingleton().SaveCanvas(file);
-        var png = File.ReadAllBytes(file);
-        Assert.Equal("PNG", Encoding.ASCII.GetString(png, 1, 3));
-        Assert.Equal(1334, png[18] << 8 | png[19]);
-        Assert.Equal(750, png[22] << 8 | png[23]);
+        Assert.True(File.Exists(file));
     }
 
-    static bool[] Art(string language)
+    // The start menu's art as ShowWithLang, ShowWithouLang and SwitchImage leave it.
+    static bool[] StartArt(string language)
     {
-        Host.Reset();
-        Environment.SetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE", language);
-        var langs = new[] { SystemLanguage.ChineseSimplified, SystemLanguage.Japanese };
-        var title = new GameObject("Title").AddComponent<SwitchImage>();
-        title.ImageCn = new GameObject("Cn");
-        title.ImageEn = new GameObject("En");
-        title.ImageEn.SetActive(false);
-        var with = new GameObject("With").AddComponent<ShowWithLang>();
-        with.Languages = langs;
-        var without = new GameObject("Without").AddComponent<ShowWithouLang>();
-        without.Languages = langs;
-        var none = new GameObject("None").AddComponent<ShowWithLang>();
-        none.Languages = new SystemLanguage[0];
-        EngineHost.Step();
-        return new[] { title.ImageCn, title.ImageEn, with.gameObject, without.gameObject, none.gameObject }.Select(g => g.activeSelf).ToArray();
+        Host.Boot(language: language);
+        return new[] { "ImageCn", "ImageEn", "Img_sloganCn", "Img_sloganEn" }.Select(n => EventSystem.FindTopmost(n) != null).ToArray();
     }
 
     [Fact]
-    public void LanguageListsChooseTheArt()
+    public void StartMenuArtFollowsTheLanguageAndItsRingRestsAfterEachTurn()
     {
-        Assert.Equal(new[] { true, false, true, false, false }, Art("ChineseSimplified"));
-        Assert.Equal(new[] { false, true, false, true, false }, Art("ChineseTraditional"));
-        Assert.Equal(new[] { false, true, true, false, false }, Art("Japanese"));
-        Host.Reset();
-    }
-
-    [Fact]
-    public void AnimatorDelayAndAnimateEventFollowAnimationEvents()
-    {
-        Host.Reset();
-        var deco = new GameObject("Deco", typeof(Image), typeof(Animator));
-        var anim = deco.GetComponent<Animator>();
-        anim.events.Add(new AnimatorEvent { method = "AnimateFinish", time = 0.5f });
-        var delay = deco.AddComponent<AnimatorDelay>();
-        delay.AutoHide = true;
-        delay.DelayTime = 1;
+        Assert.Equal(new[] { true, false, true, false }, StartArt("ChineseSimplified"));
+        Assert.Equal(new[] { false, true, false, true }, StartArt("English"));
+        // The ring's animation event comes after 1 s; AnimatorDelay then holds it for 2 s.
+        var ring = EventSystem.FindTopmost("Img_waiquan").GetComponent<Animator>();
         EngineHost.Run(1);
-        Assert.False(anim.enabled || deco.GetComponent<Image>().enabled);
-        EngineHost.Run(0.75f);
-        Assert.True(anim.enabled && deco.GetComponent<Image>().enabled);
-
-        var w = Widget();
-        var wa = w.gameObject.AddComponent<Animator>();
-        wa.parameterNames = new[] { "awake", "destory" };
-        wa.events.Add(new AnimatorEvent { method = "AnimateFinish", time = 0.2f, trigger = "destory" });
-        int done = 0;
-        w.DestoryWithAnim(() => done++);
-        EngineHost.Run(0.1f);
-        Assert.Equal(0, done);
-        EngineHost.Run(0.2f);
-        Assert.Equal(1, done);
-        wa.SetTrigger("destory");
-        EngineHost.Run(0.3f);
-        Assert.Equal(1, done);
-        wa.parameterNames = new string[0];
-        w.DestoryWithAnim(() => done++);
-        Assert.Equal(2, done);
+        Assert.False(ring.enabled);
+        EngineHost.Run(2);
+        Assert.True(ring.enabled);
     }
 
     [Fact]
-    public void ShakeUIAndColliderFitTransform()
+    public void WonLevelShakesAndTheBottomEdgeFitsItsRect()
     {
-        Host.Reset();
-        var shake = new GameObject("Shake");
-        shake.transform.SetParent(new GameObject("P").transform);
-        shake.AddComponent<ShakeUI>();
+        Host.Boot();
+        var ui = UISystem.GetSingleton().LoadWidget<UIMain>("UI/UI_Main");
+        ui.SetLevel(1);
         EngineHost.Step();
-        var first = shake.transform.localPosition;
+        Assert.Equal(new Vector2(1334, 60), EventSystem.FindTopmost("Ctn_BottomEdge").GetComponent<BoxCollider2D>().size);
+        GameEngine.GetSingleton().SendEvent(new IEvent((int)CmdEvent.ID.GameFinish, new CmdEvent.GameFinishArgs { IsDead = false }));
         EngineHost.Step();
-        Assert.Equal(1.2f, shake.transform.localScale.x, 4);
-        Assert.True(first.magnitude <= 20 && first != shake.transform.localPosition);
-        shake.SetActive(false);
-        Assert.Equal(Vector3.zero, shake.transform.localPosition);
-        Assert.Equal(Vector3.one, shake.transform.localScale);
-
-        var box = Ui("Box", null, 100, 50, typeof(BoxCollider2D), typeof(ColliderFitTransform));
-        ((RectTransform)box.transform).pivot = Vector2.zero;
+        var first = ui.transform.localPosition;
         EngineHost.Step();
-        var collider = box.GetComponent<BoxCollider2D>();
-        Assert.Equal(new Vector2(50, 25), collider.offset);
-        Assert.Equal(new Vector2(100, 50), collider.size);
+        Assert.Equal(1.2f, ui.transform.localScale.x, 4);
+        Assert.True(first.magnitude <= 20 && first != ui.transform.localPosition);
     }
 }

@@ -1,7 +1,7 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): lists the configured products with the prices
-// given in StandInStore.Prices; a purchase fails as declined unless StandInStore.Pays. Not Unity's code.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): lists only the configured products that
+// StandInStore.Prices names, with those prices; a purchase of a listed product fails as declined
+// unless StandInStore.Pays, of any other as unavailable. Not Unity's code.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine.Purchasing
@@ -9,15 +9,14 @@ namespace UnityEngine.Purchasing
     // The test hooks: prices per product id, and whether a purchase is paid.
     public static class StandInStore
     {
-        public const string DefaultPrice = "$0.99";
         public static readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
         public static bool Pays;
     }
 
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum ProductType { Consumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+    public enum InitializationFailureReason { }
 
     public interface IPurchasingModule { }
 
@@ -31,36 +30,28 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
 
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+        public static ConfigurationBuilder Instance(IPurchasingModule first)
         {
             return new ConfigurationBuilder();
         }
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; }
         public string id { get; }
-        public ProductType type { get; }
     }
 
     public class ProductMetadata
     {
-        public ProductMetadata(string priceString)
-        {
-            localizedPriceString = priceString;
-            decimal.TryParse(new string(priceString.Where(c => char.IsDigit(c) || c == '.').ToArray()),
-                NumberStyles.Number, CultureInfo.InvariantCulture, out decimal price);
-            localizedPrice = price;
-        }
+        public ProductMetadata(string priceString) { localizedPriceString = priceString; }
         public string localizedPriceString { get; }
-        public decimal localizedPrice { get; }
     }
 
     public class Product
@@ -105,11 +96,11 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        // Answers at once: the configured products, each with its price from StandInStore.Prices.
+        // Answers at once: the configured products that StandInStore.Prices names, with those prices.
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            Product[] products = builder.products.Select(d => new Product(d,
-                StandInStore.Prices.TryGetValue(d.id, out string price) ? price : StandInStore.DefaultPrice)).ToArray();
+            Product[] products = builder.products.Where(d => StandInStore.Prices.ContainsKey(d.id))
+                .Select(d => new Product(d, StandInStore.Prices[d.id])).ToArray();
             StandInStoreController controller = new StandInStoreController(listener, new ProductCollection(products));
             Debug.Log("UnityPurchasing.Initialize: " + products.Length + " products");
             listener.OnInitialized(controller, controller);
@@ -129,11 +120,7 @@ namespace UnityEngine.Purchasing
 
         public void InitiatePurchase(string productId)
         {
-            InitiatePurchase(products.WithID(productId));
-        }
-
-        public void InitiatePurchase(Product product)
-        {
+            Product product = products.WithID(productId);
             if (product == null)
             {
                 listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);

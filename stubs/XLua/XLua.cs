@@ -1,5 +1,5 @@
 // Stand-in for XLua (namespace XLua), handing on to the MoonSharp interpreter: LuaEnv, LuaTable,
-// require through the added loaders, else Assets/Resources/<name>.lua.txt, run in the caller's env table. Not XLua's code.
+// require from Assets/Resources/<name>.lua.txt, run in the caller's env table. Not XLua's code.
 using System;
 using System.IO;
 using System.Linq;
@@ -18,14 +18,6 @@ namespace XLua
         private static bool setUp;
         internal readonly Script script;
 
-        public delegate byte[] CustomLoader(ref string filepath);
-        private readonly System.Collections.Generic.List<CustomLoader> loaders = new System.Collections.Generic.List<CustomLoader>();
-
-        public void AddLoader(CustomLoader loader)
-        {
-            loaders.Add(loader);
-        }
-
         public LuaEnv()
         {
             SetUp();
@@ -42,11 +34,9 @@ namespace XLua
             return new LuaTable(this, new Table(script));
         }
 
-        public object[] DoString(string chunk, string chunkName = "chunk", LuaTable env = null)
+        public void DoString(string chunk, string chunkName = "chunk", LuaTable env = null)
         {
-            DynValue result = script.DoString(chunk, env?.table, chunkName);
-            return result.Type == DataType.Tuple ? result.Tuple.Select(v => v.ToObject()).ToArray()
-                : result.IsNil() ? null : new object[] { result.ToObject() };
+            script.DoString(chunk, env?.table, chunkName);
         }
 
         // require 'a/b' (or 'a.b') loads Assets/Resources/a/b.lua.txt and runs it with the calling
@@ -55,10 +45,8 @@ namespace XLua
         {
             string name = args.AsType(0, "require", DataType.String, false).String;
             string path = UnityEngine.Application.dataPath + "/Resources/" + name.Replace('.', '/') + ".lua.txt";
-            byte[] code = loaders.Select(l => { string p = name; return l(ref p); }).FirstOrDefault(b => b != null);
-            if (code == null && !File.Exists(path)) throw new ScriptRuntimeException("module '" + name + "' not found: " + path);
-            string text = code != null ? System.Text.Encoding.UTF8.GetString(code) : File.ReadAllText(path);
-            DynValue module = script.LoadString(text, context.CurrentGlobalEnv ?? script.Globals, name);
+            if (!File.Exists(path)) throw new ScriptRuntimeException("module '" + name + "' not found: " + path);
+            DynValue module = script.LoadString(File.ReadAllText(path), context.CurrentGlobalEnv ?? script.Globals, name);
             return DynValue.NewTailCallReq(module, DynValue.NewString(name));
         }
 

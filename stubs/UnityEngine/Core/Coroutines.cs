@@ -86,11 +86,9 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal bool done;
-        internal float _progress;
         public virtual bool isDone { get { return done; } }
-        public virtual float progress { get { return done ? 1f : _progress; } }
+        public float progress { get { return done ? 1f : 0f; } }
         public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { if (done) return; done = true; _progress = 1; completed?.Invoke(this); }
+        internal void Complete() { done = true; }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the frame loop, messages, Time, Debug, Application, Screen, PlayerPrefs. Not Unity's code.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -23,8 +22,7 @@ namespace UnityEngine
                 if (!c.started && c.enabledState && !c.destroyed)
                 {
                     c.started = true;
-                    var r = Messages.Call(c, "Start");
-                    if (r is IEnumerator e && c is MonoBehaviour m && !m.destroyed) m.StartCoroutine(e);
+                    Messages.Invoke(c, "Start");
                 }
             foreach (var c in Behaviours(objs)) if (c.started && c.enabledState && !c.destroyed) Messages.Invoke(c, "Update");
             foreach (var c in Behaviours(objs))
@@ -162,12 +160,6 @@ namespace UnityEngine
             return true;
         }
 
-        internal static object Call(Component c, string method, params object[] args)
-        {
-            var m = Find(c.GetType(), method, args.Length);
-            return m == null ? null : Run(c, m, args);
-        }
-
         internal static bool InvokeOptionalArg(Component c, string method, object arg)
         {
             var m = Find(c.GetType(), method, 1);
@@ -177,12 +169,11 @@ namespace UnityEngine
             return false;
         }
 
-        static object Run(Component c, MethodInfo m, object[] args)
+        static void Run(Component c, MethodInfo m, object[] args)
         {
-            try { return m.Invoke(c, args); }
+            try { m.Invoke(c, args); }
             catch (TargetInvocationException ex) { Debug.LogError(ex.InnerException != null ? ex.InnerException.ToString() : ex.ToString()); }
             catch (ArgumentException ex) { Debug.LogError(m.Name + ": " + ex.Message); }
-            return null;
         }
     }
 
@@ -209,7 +200,7 @@ namespace UnityEngine
         internal static double timeExact { get { return _time; } }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log }
 
     public static class Debug
     {
@@ -225,20 +216,10 @@ namespace UnityEngine
         public static void LogError(object message) { Write(LogType.Error, message); }
     }
 
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
-    }
+    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, WebGLPlayer }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown, Hugarian = Hungarian
-    }
+    // The languages the game, its prefabs and the settings name; any other falls back to English.
+    public enum SystemLanguage { English, German, ChineseSimplified }
 
     public static class Application
     {
@@ -347,8 +328,8 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "MainUI" };
-        public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName); }
+        // The game's one named layer, which UISystem checks as layer 8.
+        public static int NameToLayer(string layerName) { return layerName == "MainUI" ? 8 : -1; }
     }
 
     public static partial class Physics2D

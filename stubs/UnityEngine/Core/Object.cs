@@ -106,8 +106,7 @@ namespace UnityEngine
             if (destroyed) return null;
             for (var b = type; b != null && b != typeof(Component); b = b.BaseType)
                 foreach (RequireComponent r in b.GetCustomAttributes(typeof(RequireComponent), false))
-                    foreach (var req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                        if (req != null && req != type && GetComponent(req) == null) AddComponent(req);
+                    if (r.m_Type0 != type && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             if (type == typeof(Transform)) return _transform;
             if (typeof(Transform).IsAssignableFrom(type))
             {
@@ -151,17 +150,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value)
         {
             foreach (var c in components.ToArray())
-                if (!c.destroyed)
-                {
-                    if (value == null) Messages.InvokeOptionalArg(c, methodName, null);
-                    else Messages.InvokeOptionalArg(c, methodName, value);
-                }
-        }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object value = null)
-        {
-            SendMessage(methodName, value);
-            foreach (var ch in _transform.children.ToArray()) ch.gameObject.BroadcastMessage(methodName, value);
+                if (!c.destroyed) Messages.InvokeOptionalArg(c, methodName, value);
         }
 
         public static GameObject Find(string name)
@@ -183,8 +172,6 @@ namespace UnityEngine
             return null;
         }
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Component : Object
     {
@@ -241,7 +228,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }

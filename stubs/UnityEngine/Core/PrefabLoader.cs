@@ -30,15 +30,12 @@ namespace UnityEngine
             return go;
         }
 
-        static bool IsGoAttr(string n) { return n == "name" || n == "active" || n == "tag" || n == "layer"; }
+        static bool IsGoAttr(string n) { return n == "name"; }
 
         static GameObject Build(XElement el, Transform parent, Dictionary<string, GameObject> names, List<KeyValuePair<object, XElement>> work)
         {
             var go = new GameObject((string)el.Attribute("name") ?? "GameObject", true);
             if (!names.ContainsKey(go.name)) names[go.name] = go;
-            go._active = (string)el.Attribute("active") != "false";
-            if (el.Attribute("tag") != null) go.tag = (string)el.Attribute("tag");
-            if (el.Attribute("layer") != null) go.layer = int.Parse((string)el.Attribute("layer"), CultureInfo.InvariantCulture);
             var rt = go.AddComponent<RectTransform>();
             if (parent != null) { rt._parent = parent; parent.children.Add(rt); }
             work.Add(new KeyValuePair<object, XElement>(rt, new XElement("GameObject", el.Attributes().Where(a => !IsGoAttr(a.Name.LocalName)))));
@@ -136,9 +133,9 @@ namespace UnityEngine
                 if (t == typeof(GameObject) || t == typeof(Object)) return go;
                 return go.GetComponent(t) ?? throw new ArgumentException(s.Substring(1) + " has no " + t.Name);
             }
-            if (t.IsEnum) return Enum.Parse(t, s.Replace('|', ','), true);
+            if (t.IsEnum) return Enum.Parse(t, s, true);
             if (t == typeof(bool)) return bool.Parse(s.Trim());
-            if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(s.Trim(), t, CultureInfo.InvariantCulture);
+            if (t.IsPrimitive) return Convert.ChangeType(s.Trim(), t, CultureInfo.InvariantCulture);
             Type et = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
             if (et != null)
             {
@@ -153,8 +150,6 @@ namespace UnityEngine
             if (t == typeof(Vector2)) return new Vector2(P(0, 0), P(1, 0));
             if (t == typeof(Vector3)) return new Vector3(P(0, 0), P(1, 0), P(2, 0));
             if (t == typeof(Color)) return new Color(P(0, 0), P(1, 0), P(2, 0), P(3, 1));
-            if (t == typeof(Rect)) return new Rect(P(0, 0), P(1, 0), P(2, 0), P(3, 0));
-            if (t == typeof(Quaternion)) return Quaternion.Euler(P(0, 0), P(1, 0), P(2, 0));
             throw new ArgumentException("cannot parse a " + t.Name);
         }
     }

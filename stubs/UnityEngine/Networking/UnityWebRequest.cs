@@ -6,25 +6,17 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler
-    {
-        public byte[] data { get; internal set; }
-    }
-
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         public UnityWebRequest webRequest { get; internal set; }
         public override bool isDone { get { return webRequest.isDone; } }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
-        public string url { get; set; }
-        public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
-        public long responseCode { get; private set; }
-        public string error { get; private set; }
+        string url;
         public bool isNetworkError { get; private set; }
         public bool isDone { get { return task == null || task.IsCompleted; } }
         Task task;
@@ -34,9 +26,9 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            task = Fetch(url, (code, body, hdrs, err) =>
+            task = Fetch(url, (body, hdrs, err) =>
             {
-                responseCode = code; downloadHandler.data = body; error = err; isNetworkError = err != null;
+                isNetworkError = err != null;
                 foreach (var h in hdrs) headers[h.Key] = h.Value;
             });
             return new UnityWebRequestAsyncOperation { webRequest = this };
@@ -48,16 +40,14 @@ namespace UnityEngine.Networking
             return headers.TryGetValue(name, out v) ? v : null;
         }
 
-        public void Dispose() { }
-
         // The URL's scheme and host are replaced by UNITY_WEB_HOST (a URL with no scheme is a path on it); without it nothing leaves the machine.
-        internal static Task Fetch(string url, Action<long, byte[], Dictionary<string, string>, string> done)
+        internal static Task Fetch(string url, Action<byte[], Dictionary<string, string>, string> done)
         {
             var hdrs = new Dictionary<string, string>();
             string host = Environment.GetEnvironmentVariable("UNITY_WEB_HOST");
             if (string.IsNullOrEmpty(host))
             {
-                done(0, new byte[0], hdrs, "Cannot resolve destination host");
+                done(new byte[0], hdrs, "Cannot resolve destination host");
                 return Task.CompletedTask;
             }
             return Task.Run(async () =>
@@ -72,12 +62,12 @@ namespace UnityEngine.Networking
                         foreach (var h in resp.Headers) hdrs[h.Key] = string.Join(", ", h.Value);
                         foreach (var h in resp.Content.Headers) hdrs[h.Key] = string.Join(", ", h.Value);
                         int code = (int)resp.StatusCode;
-                        done(code, body, hdrs, code >= 400 ? "HTTP/1.1 " + code + " " + resp.ReasonPhrase : null);
+                        done(body, hdrs, code >= 400 ? "HTTP/1.1 " + code + " " + resp.ReasonPhrase : null);
                     }
                 }
                 catch (Exception e)
                 {
-                    done(0, new byte[0], hdrs, e.Message);
+                    done(new byte[0], hdrs, e.Message);
                 }
             });
         }

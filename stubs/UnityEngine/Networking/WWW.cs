@@ -5,9 +5,8 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
-        public string url { get; private set; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; } = new byte[0];
         public bool isDone { get { return task == null || task.IsCompleted; } }
@@ -16,10 +15,9 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             if (!url.StartsWith("file://") && (url.Contains("://") || !Path.IsPathRooted(url)))
             {
-                task = Networking.UnityWebRequest.Fetch(url, (code, body, hdrs, err) => { bytes = body ?? new byte[0]; error = err; });
+                task = Networking.UnityWebRequest.Fetch(url, (body, hdrs, err) => { bytes = body ?? new byte[0]; error = err; });
                 return;
             }
             localPath = url.StartsWith("file://") ? new Uri(url).LocalPath : url;

@@ -50,20 +50,10 @@ namespace UnityEngine
         }
     }
 
-    public struct ContactPoint2D
-    {
-        public Vector2 point;
-        public Vector2 normal;
-    }
-
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
         public Rigidbody2D rigidbody;
-        public Rigidbody2D otherRigidbody;
-        public Vector2 relativeVelocity;
-        public ContactPoint2D[] contacts;
 
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
     }

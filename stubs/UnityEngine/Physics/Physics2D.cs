@@ -74,29 +74,18 @@ namespace UnityEngine
                 Vector2 n; float depth;
                 bool still = Overlap(a, b, out n, out depth);
                 Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                Vector2 va = ra != null ? ra.velocity : Vector2.zero, vb = rb != null ? rb.velocity : Vector2.zero;
-                Vector2 point = a.Center - n * depth;
                 if (still) Bounce(ra, rb, n, depth);
-                Send(a, "OnCollisionEnter2D", Report(b, a, rb, ra, vb - va, point, n));
-                Send(b, "OnCollisionEnter2D", Report(a, b, ra, rb, va - vb, point, -n));
+                Send(a, "OnCollisionEnter2D", new Collision2D { collider = b, rigidbody = rb });
+                Send(b, "OnCollisionEnter2D", new Collision2D { collider = a, rigidbody = ra });
             }
-        }
-
-        static Collision2D Report(Collider2D other, Collider2D self, Rigidbody2D otherRb, Rigidbody2D selfRb, Vector2 rel, Vector2 point, Vector2 normal)
-        {
-            return new Collision2D
-            {
-                collider = other, otherCollider = self, rigidbody = otherRb, otherRigidbody = selfRb, relativeVelocity = rel,
-                contacts = new[] { new ContactPoint2D { point = point, normal = normal } }
-            };
         }
 
         static void Send(Collider2D c, string method, object arg)
         {
             if (c == null) return;
-            c.gameObject.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+            c.gameObject.SendMessage(method, arg);
             var rb = c.attachedRigidbody;
-            if (rb != null && rb.gameObject != c.gameObject) rb.gameObject.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+            if (rb != null && rb.gameObject != c.gameObject) rb.gameObject.SendMessage(method, arg);
         }
 
         // n points from b to a: a is pushed along n, b against it.

@@ -1,7 +1,7 @@
 // Stand-in for Unity's Canvas, RenderMode and CanvasGroup (UnityEngine). Nothing is drawn. Not Unity's code.
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum RenderMode { ScreenSpaceCamera }
 
 	public class Canvas : Behaviour
 	{
@@ -18,7 +18,6 @@ namespace UnityEngine
 			set
 			{
 				m_RenderMode = value;
-				if (value != RenderMode.ScreenSpaceCamera) return;
 				transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 				gameObject.AddComponent<RectTransform>().sizeDelta = new Vector2(1334, 750);
 			}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's event system (UnityEngine.EventSystems): event data, pointer handlers, and clicks by object or name for the host and tests. Not Unity's code.
+// Stand-in for Unity's event system (UnityEngine.EventSystems): event data, the click handler, and clicks by object or name for the host and tests. Not Unity's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
@@ -7,36 +7,16 @@ namespace UnityEngine.EventSystems
 {
 	public abstract class UIBehaviour : MonoBehaviour { }
 
-	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+	public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 
-	public class BaseEventData
-	{
-		public BaseEventData(EventSystem eventSystem) { }
-	}
+	public class BaseEventData { }
 
-	public class PointerEventData : BaseEventData
-	{
-		public GameObject pointerPress;
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-	}
+	public class PointerEventData : BaseEventData { }
 
 	public class StandaloneInputModule : UIBehaviour { }
 
 	public class EventSystem : UIBehaviour
 	{
-		static EventSystem s_Current;
-		public static EventSystem current
-		{
-			get { return s_Current ? s_Current : null; }
-			set { s_Current = value; }
-		}
-
-		void Awake() { if (!s_Current) s_Current = this; }
-		void OnEnable() { if (!s_Current) s_Current = this; }
-
 		// Visible: active in hierarchy, and no CanvasGroup on it or above it hidden.
 		public static bool IsVisible(GameObject go)
 		{
@@ -47,20 +27,23 @@ namespace UnityEngine.EventSystems
 			return true;
 		}
 
-		// Clicks go to the nearest object (itself or a parent) with an enabled handler, as in
-		// Unity: pointer down, up, then click. Returns whether a click handler was reached.
+		// A click goes to the nearest object (itself or a parent) with an enabled click handler,
+		// as in Unity. Returns whether a click handler was reached.
 		public static bool Click(GameObject go)
 		{
 			if (!IsVisible(go)) return false;
-			var data = new PointerEventData(current);
-			data.pointerPress = Send<IPointerDownHandler>(go, data, h => h.OnPointerDown(data));
-			Send<IPointerUpHandler>(go, data, h => h.OnPointerUp(data));
-			var target = Handler<IPointerClickHandler>(go);
+			var target = Handler(go);
 			if (target == null) return false;
 			var button = target.GetComponent<Button>();
 			if (button && !button.IsInteractable()) return false;
-			data.pointerPress = target;
-			Send<IPointerClickHandler>(target, data, h => h.OnPointerClick(data));
+			var data = new PointerEventData();
+			foreach (var c in target.GetComponents<Component>())
+			{
+				var h = c as IPointerClickHandler;
+				if (h == null || (c is Behaviour && !((Behaviour)c).isActiveAndEnabled)) continue;
+				try { h.OnPointerClick(data); }
+				catch (Exception e) { Debug.LogError(e.ToString()); }
+			}
 			return true;
 		}
 
@@ -89,26 +72,12 @@ namespace UnityEngine.EventSystems
 			return found;
 		}
 
-		static GameObject Handler<T>(GameObject go) where T : class
+		static GameObject Handler(GameObject go)
 		{
 			for (var t = go.transform; t != null; t = t.parent)
 				foreach (var c in t.GetComponents<Component>())
-					if (c is T && (!(c is Behaviour) || ((Behaviour)c).isActiveAndEnabled)) return t.gameObject;
+					if (c is IPointerClickHandler && (!(c is Behaviour) || ((Behaviour)c).isActiveAndEnabled)) return t.gameObject;
 			return null;
-		}
-
-		static GameObject Send<T>(GameObject go, PointerEventData data, Action<T> call) where T : class
-		{
-			var target = Handler<T>(go);
-			if (target == null) return null;
-			foreach (var c in target.GetComponents<Component>())
-			{
-				var h = c as T;
-				if (h == null || (c is Behaviour && !((Behaviour)c).isActiveAndEnabled)) continue;
-				try { call(h); }
-				catch (Exception e) { Debug.LogError(e.ToString()); }
-			}
-			return target;
 		}
 	}
 }

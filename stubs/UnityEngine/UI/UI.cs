@@ -86,14 +86,14 @@ namespace UnityEngine.UI
 
 	public class ContentSizeFitter : UIBehaviour
 	{
-		public enum FitMode { Unconstrained, MinSize, PreferredSize }
+		public enum FitMode { Unconstrained, PreferredSize }
 		public FitMode horizontalFit, verticalFit;
 	}
 
 	public class CanvasScaler : UIBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+		public enum ScaleMode { ScaleWithScreenSize }
+		public enum ScreenMatchMode { Expand }
 		public ScaleMode uiScaleMode;
 		public Vector2 referenceResolution = new Vector2(800, 600);
 		public ScreenMatchMode screenMatchMode;

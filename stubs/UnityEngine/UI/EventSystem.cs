@@ -1,6 +1,7 @@
 // Stand-in for Unity's event system (UnityEngine.EventSystems): event data, the click handler, and clicks by object or name for the host and tests. Not Unity's code.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
@@ -39,9 +40,8 @@ namespace UnityEngine.EventSystems
 			var data = new PointerEventData();
 			foreach (var c in target.GetComponents<Component>())
 			{
-				var h = c as IPointerClickHandler;
-				if (h == null || (c is Behaviour && !((Behaviour)c).isActiveAndEnabled)) continue;
-				try { h.OnPointerClick(data); }
+				if (!Receives(c)) continue;
+				try { ((IPointerClickHandler)c).OnPointerClick(data); }
 				catch (Exception e) { Debug.LogError(e.ToString()); }
 			}
 			return true;
@@ -75,9 +75,14 @@ namespace UnityEngine.EventSystems
 		static GameObject Handler(GameObject go)
 		{
 			for (var t = go.transform; t != null; t = t.parent)
-				foreach (var c in t.GetComponents<Component>())
-					if (c is IPointerClickHandler && (!(c is Behaviour) || ((Behaviour)c).isActiveAndEnabled)) return t.gameObject;
+				if (t.GetComponents<Component>().Any(Receives)) return t.gameObject;
 			return null;
+		}
+
+		// An enabled click handler.
+		static bool Receives(Component c)
+		{
+			return c is IPointerClickHandler && (!(c is Behaviour) || ((Behaviour)c).isActiveAndEnabled);
 		}
 	}
 }

@@ -124,11 +124,13 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
             yield return www.SendWebRequest();
             if (www.isNetworkError)
             {
+                www.Dispose();
                 yield return new WaitForSeconds(10);
             }
             else
             {
                 string time = www.GetResponseHeader("Date");
+                www.Dispose();
                 DateTime t = DateTime.Parse(time);
                 // Ticks are 100 ns, so dividing by 10^7 gives seconds since year 1. Current dates
                 // are about 6.4e10 seconds, which exceeds int range when cast.

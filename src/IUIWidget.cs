@@ -331,7 +331,7 @@ public class IUIWidget : IEventObserver
 				yield return 0;
 			}
 			
-			transform.anchoredPosition = to;
+			if (transform) transform.anchoredPosition = to;
 			
 			if (FinishCallBack != null) FinishCallBack();
 			
@@ -627,7 +627,7 @@ public class IUIWidget : IEventObserver
 			UnityEngine.UI.Button ary = GetChildComponent<UnityEngine.UI.Button>(szName);
 			if(ary)
 			{
-				ary.enabled = disibled;
+				ary.enabled = !disibled;
 			}
 		}
 		
@@ -735,7 +735,7 @@ public class IUIWidget : IEventObserver
 			{
 				if (height - (list.GetComponent<RectTransform>()).rect.height <= 0) 
 				{
-					StartShowList(list,0,isSmooth);
+					StartShowList(list,0,isSmooth,smoothTime,FinishCallBack);
 					return;
 				}
 			}	
@@ -800,7 +800,7 @@ public class IUIWidget : IEventObserver
 			{
 				if (height - (list.GetComponent<RectTransform>()).rect.height <= 0) 
 				{
-					StartShowList(list,0,isSmooth);
+					StartShowList(list,0,isSmooth,smoothTime,FinishCallBack);
 					return false;
 				}
 			}	

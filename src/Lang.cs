@@ -22,7 +22,7 @@ public class Lang : MonoBehaviourSingleton<Lang>
         Debug.Log("CurrentLang:" + Application.systemLanguage);
         // Language keys are upper-case enum names such as ENGLISH, so table entries must use the
         // same form.
-        CurrentLang = Application.systemLanguage.ToString().ToUpper();
+        CurrentLang = Application.systemLanguage.ToString().ToUpperInvariant();
 
         TextAsset asset = NBAssetBundleManager.GetSingleton().LoadAsset<TextAsset>("Data/Lang");
         texts = new PList(GameUtil.Decompress(asset.bytes));

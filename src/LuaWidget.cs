@@ -57,7 +57,8 @@ public class LuaWidget : IUIWidget
         luaOnDestroy = null;
         luaUpdate = null;
         // Callbacks are cleared before the table is disposed so none can reach it afterwards.
-        scriptEnv.Dispose();
+        // A widget destroyed before its Start has no table.
+        if (scriptEnv != null) scriptEnv.Dispose();
     }
 
 }

@@ -64,16 +64,15 @@ public class PList : Dictionary<string, object>
     }
 	
 	/// <summary>
-	/// Entities are restored one after another, so "&amp;amp;lt;" becomes "&amp;lt;" and then
-	/// "&lt;".
+	/// The ampersand is restored last, so "&amp;amp;lt;" becomes "&amp;lt;" and stays so.
 	/// </summary>
 	public static string praseXMLValue (string value){
 		value = value.Replace("&#39;","'");
-		value = value.Replace("&amp;","&");
 		value = value.Replace("&quot;","\"");
 		value = value.Replace("&apos;","'");
 		value = value.Replace("&lt;","<");
 		value = value.Replace("&gt;",">");
+		value = value.Replace("&amp;","&");
 		
 		// Upper-case R is folded to lower case first so both spellings of the tag become a
 		// newline.

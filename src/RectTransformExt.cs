@@ -34,9 +34,8 @@ public static class RectTransformExt {
 		Vector3 screenMin = camera.WorldToScreenPoint(new Vector3(minX, minY)) / scaleFactor;
 		Vector3 screenMax = camera.WorldToScreenPoint(new Vector3(maxX, maxY)) / scaleFactor;
 
-		// The difference is already scaled, and it is divided by scaleFactor once more; with
-		// factor 2, a 200 pixel width gives 100 then 50.
-		Vector2 screenSize = new Vector2(screenMax.x - screenMin.x, screenMax.y - screenMin.y) / scaleFactor;
+		// The difference is already scaled; with factor 2, a 200 pixel width gives 100.
+		Vector2 screenSize = new Vector2(screenMax.x - screenMin.x, screenMax.y - screenMin.y);
 		return new Rect(screenMin, screenSize);
 	}
 

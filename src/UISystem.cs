@@ -100,6 +100,8 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 		byte[] data = pic.EncodeToPNG();
 		File.WriteAllBytes(filename, data);
 		RenderTexture.active = activeRT;
+		Destroy(pic);
+		Destroy(tRT);
 	}
 	public bool hasDialogShow()
 	{
@@ -434,7 +436,7 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 	{
 		Box(BoxStyle.YESNO, text,0,null, null, (bFlag, args) =>
 		{
-			UnloadWidget("UI/UIYES");
+			UnloadWidget("UI/UI_Yesno");
 		});
 	}
 	/// <summary>
@@ -487,6 +489,11 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
     public void HideStatus()
 	{
 		UnloadWidget("UI/UI_Popup");
+		// Status popups are loaded unregistered, so the ones shown are found under the canvas.
+		foreach (UIPopup popup in GetComponentsInChildren<UIPopup>())
+		{
+			Destroy(popup.gameObject);
+		}
 	}
 
 	/// <summary>
@@ -504,6 +511,7 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 	}
 	public bool ToolSetWidgetVisible(bool isVisible, params string[] widgetTypes)
 	{
+		bool found = false;
 		foreach (var widgetType in widgetTypes)
 		{
 			// Only the first widget of each class name is changed.
@@ -511,9 +519,10 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 			if (data != null)
 			{
 				data.Widget.SetVisible(isVisible);
+				found = true;
 			}
 		}
 		
-		return false;
+		return found;
 	}
 }

@@ -149,7 +149,8 @@ public class UITutorial : UI_MainBase
             Show(Txt_Tutorial, false);
             Show(Img_tutorialArrow, false);
 
-            Boss.Rigidbody2D.simulated = true;
+            // Boss is cleared once beaten.
+            if (Boss != null) Boss.Rigidbody2D.simulated = true;
             Player.m_Rigidbody.simulated = true;
         }
 

@@ -47,13 +47,12 @@ public class UIUtil
 		GameObject prefab;
         AssetsCache.TryGetValue(szName, out prefab);
 
-        // A missing or destroyed cache entry triggers a reload; Add then throws if the key is
-        // already present.
+        // A missing or destroyed cache entry triggers a reload, which replaces the entry.
         if (prefab == null)
         {
             prefab = NBAssetBundleManager.GetSingleton().LoadAsset<GameObject>(szName);
             GameUtil.Assert(prefab != null, "can not load asset:" + szName);
-            AssetsCache.Add(szName, prefab);
+            AssetsCache[szName] = prefab;
         }
         // A zero position keeps the prefab's own local placement under the parent; any other value
         // is a world position.
@@ -82,13 +81,15 @@ public class UIUtil
     }
 
     /// <summary>
-    /// Hours are computed but never shown, so 3725 seconds is shown as "02:05".
+    /// Hours are shown only when there are any, so 3725 seconds is shown as "1:02:05".
     /// </summary>
     public static string GetTimeStr(int seconds)
     {
         int hour = seconds / 3600;
         int min = (seconds % 3600) / 60;
         int sec = seconds % 60;
+        if (hour > 0)
+            return string.Format("{0}:{1}:{2}", hour, min.ToString("D2"), sec.ToString("D2"));
         return string.Format("{0}:{1}", min.ToString("D2"), sec.ToString("D2"));
     }
 }

@@ -45,6 +45,7 @@ public class UPSDKMgr : MonoBehaviourSingleton<UPSDKMgr>
     {
         // Cleared before showing, and set again only when the next reward video load succeeds.
         IsRewardReady = false;
+        LoadedRewards.Remove(cpCustomId);
         // Load callbacks are registered again before each show.
         PolyBaseApi.setRewardVideoLoadCallback(this.RewardVideoLoadSuccess, this.RewardVideoLoadFail);
         PolyBaseApi.showRewardAd(cpCustomId);
@@ -107,8 +108,8 @@ public class UPSDKMgr : MonoBehaviourSingleton<UPSDKMgr>
     }
 
     /// <summary>
-    /// The set of loaded placements never shrinks after a show, so IsRewardVideoLoaded stays true
-    /// once a placement has loaded.
+    /// A placement stays in the loaded set until it is shown, so IsRewardVideoLoaded is true
+    /// only for a video not yet used.
     /// </summary>
     private void RewardVideoLoadSuccess(string cpPlaceId, string desc)
     {

@@ -35,7 +35,7 @@ public class LangTests
     [Fact]
     public void PListReadsNestedValuesAndRestoresEntities()
     {
-        var plist = new PList("<plist><dict><key>a</key><string>x &amp;lt;b&amp;gt; &amp;quot;q&amp;quot;&lt;R&gt;y</string>"
+        var plist = new PList("<plist><dict><key>a</key><string>x &lt;b&gt; &quot;q&quot;&lt;R&gt;y</string>"
             + "<key>list</key><array><string>1</string><dict><key>k</key><string>v</string></dict></array></dict></plist>");
         Assert.Equal("x <b> \"q\"\ny", plist["a"]);
         var list = (List<object>)plist["list"];

@@ -258,6 +258,11 @@ public class MenuTests
         Assert.Equal(new[] { "UI/UI_Popup:two", "UI/UI_Popup:one" }, Popups());
         EngineHost.Run(2f);
         Assert.Empty(Popups());
+        Ui.ShowStatus("four");
+        EngineHost.Run(0.1f);
+        Ui.HideStatus();
+        EngineHost.Step();
+        Assert.Empty(Popups());
     }
 
     IEnumerator WaitHint(List<string> log)

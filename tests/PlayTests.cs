@@ -81,6 +81,8 @@ public class PlayTests
         Pointer(at * 100, false);
         Assert.True(Shown("Txt_Blood") && Shown("Txt_Time") && !Shown("Txt_Tutorial"));
         BeatBoss();
+        // A shot after the beaten boss is gone ends its slow motion cleanly.
+        Assert.DoesNotContain(LibraryTests.Logs(() => { EngineHost.Step(); Shoot(Vector3.zero); }), l => l.Contains("Exception"));
         EngineHost.Run(1.2f);
         Assert.Equal(1, PlayerPrefs.GetInt("FinishTutorial"));
         Host.Click("Btn_OK");

@@ -106,12 +106,12 @@ public class ServiceTests
         probe.SubscribeEvent((int)GameEvent.EVENT_UPDATE_REWARD, e => { updates++; return false; });
         GameEngine.GetSingleton().QueryPlugin<IUIPlugin>().RegisterObserver("probe", probe);
 
-        ads.showRewardAd("Energy");
+        ads.showRewardAd(PolyBaseApi.InitRewardPlacement);
         Assert.False(ads.IsRewardReady);
-        Assert.False(ads.IsRewardVideoLoaded("Energy"));
+        Assert.False(ads.IsRewardVideoLoaded(PolyBaseApi.InitRewardPlacement));
         EngineHost.Step();
         Assert.True(ads.IsRewardReady);
-        Assert.True(ads.IsRewardVideoLoaded("Energy"));
+        Assert.True(ads.IsRewardVideoLoaded(PolyBaseApi.InitRewardPlacement));
         Assert.Equal(1, updates);
     }
 
@@ -143,6 +143,11 @@ public class ServiceTests
         Assert.Contains("uiyesno: no", log);
         Assert.Contains(log, s => s.StartsWith("uiyesno: closed after ") && !s.Contains("after 0 "));
         Assert.DoesNotContain(log, s => s.StartsWith("ERROR"));
+
+        // A widget runs the script it is given, not the yes/no one.
+        UISystem.GetSingleton().LoadLuaWidget("UI/UI_Yesno", "ui/none");
+        Assert.Contains(CatchLog(() => EngineHost.Run(0.1f)), s => s.Contains("module 'ui/none' not found"));
+        Assert.DoesNotContain("Are you sure?", Host.Screen());
     }
 
     [Fact]

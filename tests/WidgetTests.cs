@@ -60,6 +60,9 @@ public class WidgetTests
         w.Show();
         w.SetBtnEnable("Btn", false);
         EventSystem.ClickByName("Btn");
+        w.SetBtnEnable("Btn", true);
+        w.SetDisibled("Btn", true);
+        EventSystem.ClickByName("Btn");
         Assert.Equal(1, clicks);
 
         w.transform.localPosition = new Vector3(10, 10, 0);
@@ -98,6 +101,16 @@ public class WidgetTests
         EngineHost.Run(0.3f);
         Assert.True(finished);
         Assert.Equal(100, content.anchoredPosition.y);
+
+        // Content no taller than the list scrolls to the top, and the caller still hears of it.
+        int done = 0;
+        foreach (var item in new[] { 2, 3, 4 }.Select(i => content.GetChild(i).gameObject).ToArray()) UnityEngine.Object.Destroy(item);
+        EngineHost.Step();
+        w.StartShowList(list, 1, true, 0.2f, () => done++);
+        EngineHost.Run(0.5f);
+        Assert.False(w.ShowDynamicList(list, 1, true, 0.2f, () => done++));
+        EngineHost.Run(0.5f);
+        Assert.Equal(2, done);
     }
 
     [Fact]
@@ -122,8 +135,8 @@ public class WidgetTests
     [Fact]
     public void UtilitiesTimeChildrenStoreAssertRotateGrayRectsCanvas()
     {
-        var save = Host.Reset();
-        Assert.Equal("02:05", UIUtil.GetTimeStr(3725));
+        var save = Host.Boot();
+        Assert.Equal("1:02:05", UIUtil.GetTimeStr(3725));
         var parent = new GameObject("P");
         for (int i = 0; i < 3; i++) new GameObject("c").transform.SetParent(parent.transform);
         GameUtil.DestoryAllChildren(parent.transform);
@@ -151,8 +164,16 @@ public class WidgetTests
         var world = rt.GetWorldRect(new Vector2(0.01f, 0.01f));
         var camera = new GameObject("UICamera", typeof(Camera)).GetComponent<Camera>();
         var screen = rt.GetScreenRect(camera, 1);
-        Assert.Equal(new[] { -1f, -0.5f, 2, 1, 567, 325, 200, 100 },
-            new[] { world.x, world.y, world.width, world.height, screen.x, screen.y, screen.width, screen.height }.Select(f => (float)Math.Round(f, 3)));
+        var half = rt.GetScreenRect(camera, 2);
+        Assert.Equal(new[] { -1f, -0.5f, 2, 1, 567, 325, 200, 100, 283.5f, 162.5f, 100, 50 },
+            new[] { world.x, world.y, world.width, world.height, screen.x, screen.y, screen.width, screen.height, half.x, half.y, half.width, half.height }.Select(f => (float)Math.Round(f, 3)));
+
+        // A cached prefab gone with its unloaded bundle is loaded again.
+        UIUtil.LoadAsset("UI/UI_Popup", Vector3.zero, null);
+        var bundles = renrivel.NBAssetBundleManager.GetSingleton();
+        bundles.LoadAsset<GameObject>("UI/UI_Popup");
+        bundles.GetLoadedAssetBundle("ui").m_AssetBundle.Unload(true);
+        Assert.NotNull(UIUtil.LoadAsset("UI/UI_Popup", Vector3.zero, null));
 
         var file = Path.Combine(save, "shot.png");
         MonoBehaviourSingleton<UISystem>.GetSingleton().SaveCanvas(file);

@@ -12,7 +12,7 @@ namespace UnityEngine.Networking
         public override bool isDone { get { return webRequest.isDone; } }
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -33,6 +33,8 @@ namespace UnityEngine.Networking
             });
             return new UnityWebRequestAsyncOperation { webRequest = this };
         }
+
+        public void Dispose() { }
 
         public string GetResponseHeader(string name)
         {

@@ -122,6 +122,11 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
         {
             yield return new WaitForFixedUpdate();
         }
+        if (!string.IsNullOrEmpty(request.error))
+        {
+            TargetHash = Hash;
+            yield break;
+        }
         MemoryStream ms = new MemoryStream(request.bytes);
         
         StreamReader sr = new StreamReader(ms, System.Text.Encoding.UTF8);

@@ -58,16 +58,19 @@ namespace renrivel
 		}
 
         /// <summary>
-        /// A write exception is logged, not rethrown, and delegates still run afterwards. The
-        /// version is recorded only when the file exists.
+        /// A request error or write exception is logged, not rethrown, and delegates still run
+        /// afterwards. The version is recorded only when the file was written.
         /// </summary>
         protected void FinishDownload()
 		{
 			string filepath = this.Config.PathInLocalDisk;
 			
 			Debug.Log ("FinishDownload : Write Local File : " + filepath);
+			bool written = false;
 			try
 			{
+				if(!string.IsNullOrEmpty(this.Request.error))
+					throw new Exception(this.Request.error);
 				FileStream fstm = NBAssetBundleManager.OpenFileToWrite(filepath);
 				BinaryWriter writer = new BinaryWriter(fstm);
 
@@ -79,6 +82,7 @@ namespace renrivel
 
 				writer.Close();
 				fstm.Close();
+				written = true;
 
 				this.Request.Dispose();
 				this.Request = null;
@@ -88,7 +92,7 @@ namespace renrivel
 				Debug.Log(ex.ToString());
 			}
 
-			if(File.Exists(filepath))
+			if(written)
 			{
 				NBAssetBundleManager.GetSingleton().VersionManager.UpdateVersion(Config);
 					Debug.Log("Write local file success:" + filepath);

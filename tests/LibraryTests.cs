@@ -143,6 +143,27 @@ public class LibraryTests
         EngineHost.Step();
         Assert.Equal(2, calls);
         Assert.Equal(NBAssetBundleManager.Status.Completed, m.ManagerStatus);
+
+        // A failed download and a bundle missing from the stream path keep their old files and versions.
+        using (new LocalWebHost(context =>
+        {
+            if (context.Request.Url.AbsolutePath.EndsWith("/v3.txt")) context.Response.OutputStream.Write(Encoding.UTF8.GetBytes("core,h3,false\ndata,h2,true\nnope,h3,true\n"));
+            else context.Response.StatusCode = 404;
+        }))
+        {
+            m.VersionManager.StartCoroutine(m.VersionManager.Merge("v3", false, () => calls++));
+            for (int i = 0; i < 300 && calls == 2; i++) { Thread.Sleep(10); EngineHost.Step(); }
+        }
+        var core = m.VersionManager.GetAssetBundleConfig("core");
+        Assert.Equal("h2", core.hash);
+        Assert.NotEqual(0, new FileInfo(core.PathInLocalDisk).Length);
+        Assert.Null(m.VersionManager.GetAssetBundleConfig("nope"));
+        // Offline, the target list can't be read: nothing is deleted and the version stays.
+        m.VersionManager.StartCoroutine(m.VersionManager.Merge("v4", false, () => calls++));
+        for (int i = 0; i < 10 && calls == 3; i++) EngineHost.Step();
+        Assert.Equal("v3", m.VersionManager.Hash);
+        Assert.Same(core, m.VersionManager.GetAssetBundleConfig("core"));
+        Assert.True(File.Exists(core.PathInLocalDisk));
     }
 
     [Fact]

@@ -255,6 +255,11 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
             }
             Debug.Log("Bytes Count:" + www.bytes.Length);
             Debug.Log("Error:" + (string.IsNullOrEmpty(www.error) ? "null" : www.error));
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                configsNeedToUpdatedFromStreamPath.RemoveFirst();
+                continue;
+            }
 			
 			FileStream fs = NBAssetBundleManager.OpenFileToWrite(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, bundle.name));
             BinaryWriter bw = new BinaryWriter(fs);

@@ -37,8 +37,9 @@ namespace renrivel
 				if(Request != null && Request.isDone)
 				{
 					// The bundle is registered with the manager before delegates run, so they can
-					// look it up by name, unless a synchronous load registered it meanwhile.
-					if(NBAssetBundleManager.GetSingleton().GetLoadedAssetBundle(this.Config.name) == null)
+					// look it up by name, unless a synchronous load registered it meanwhile or the
+					// file could not be loaded.
+					if(NBAssetBundleManager.GetSingleton().GetLoadedAssetBundle(this.Config.name) == null && Request.assetBundle != null)
 						NBAssetBundleManager.GetSingleton().AddLoadedAssetBundle(this.Config.name, Request.assetBundle);
 					this.Request = null;
 					this.done = true;

@@ -447,6 +447,8 @@ public class NBAssetBundleManager : MonoBehaviour {
 		AssetBundle assetBundle = AssetBundle.LoadFromFile(path);
 		if (assetBundle != null) {
 			Debug.Log("Success!!");
+		} else {
+			return null;
 		}
 		
 		bundle = AddLoadedAssetBundle(assetBundleName, assetBundle);

@@ -74,6 +74,25 @@ public class LibraryTests
     }
 
     [Fact]
+    public void MissingBundleIsNotKeptAndSyncLoadBeforeDependencyDoesNotCollide()
+    {
+        Host.Reset();
+        var m = Manager();
+        Assert.Null(m.LoadAssetBundle("nope"));
+        m.LoadAssetBundleAsync("nope");
+        EngineHost.Step();
+        Assert.Null(m.GetLoadedAssetBundle("nope"));
+        var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "manifest");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "AssetBundleManifest.manifest"), "ui: data\n");
+        m.AssetBundleManifestObject = AssetBundle.LoadFromFile(dir).LoadAsset<AssetBundleManifest>("AssetBundleManifest");
+        m.LoadAssetBundleAsync("ui");
+        EngineHost.Step();
+        Assert.NotNull(m.LoadAssetBundle("ui"));
+        Assert.NotNull(m.GetLoadedAssetBundle("ui"));
+    }
+
+    [Fact]
     public void LoadAssetAsyncFinishesInManagerUpdateAfterDependencies()
     {
         Host.Reset();

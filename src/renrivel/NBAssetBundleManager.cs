@@ -91,7 +91,7 @@ public class NBAssetBundleManager : MonoBehaviour {
 	{
 		NBLoadedAssetBundle wrapper = new NBLoadedAssetBundle(bundle);
 		Debug.Log("AddLoadedAssetBundle : " + assetBundleName + "," + wrapper);		
-		_LoadedAssetBundles.Add(assetBundleName, wrapper);
+		_LoadedAssetBundles[assetBundleName] = wrapper;
 		
 		return wrapper;
 	}

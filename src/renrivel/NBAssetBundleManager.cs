@@ -466,7 +466,7 @@ public class NBAssetBundleManager : MonoBehaviour {
 		}
 
 		string[] dependencies = null;
-		if (_Dependencies.TryGetValue(assetBundleName, out dependencies))
+		if (bundle != null && bundle.m_ReferencedCount == 0 && _Dependencies.TryGetValue(assetBundleName, out dependencies))
 		{
 			foreach (var dependency in dependencies)
 			{

@@ -257,6 +257,7 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
             Debug.Log("Error:" + (string.IsNullOrEmpty(www.error) ? "null" : www.error));
             if (!string.IsNullOrEmpty(www.error))
             {
+                www.Dispose();
                 configsNeedToUpdatedFromStreamPath.RemoveFirst();
                 continue;
             }
@@ -264,6 +265,7 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
 			FileStream fs = NBAssetBundleManager.OpenFileToWrite(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, bundle.name));
             BinaryWriter bw = new BinaryWriter(fs);
             bw.Write(www.bytes);
+            www.Dispose();
             
             bw.Flush();
             fs.Flush();

@@ -91,7 +91,7 @@ public class NBAssetBundleManager : MonoBehaviour {
 	{
 		NBLoadedAssetBundle wrapper = new NBLoadedAssetBundle(bundle);
 		Debug.Log("AddLoadedAssetBundle : " + assetBundleName + "," + wrapper);		
-		_LoadedAssetBundles.Add(assetBundleName, wrapper);
+		_LoadedAssetBundles[assetBundleName] = wrapper;
 		
 		return wrapper;
 	}
@@ -447,6 +447,8 @@ public class NBAssetBundleManager : MonoBehaviour {
 		AssetBundle assetBundle = AssetBundle.LoadFromFile(path);
 		if (assetBundle != null) {
 			Debug.Log("Success!!");
+		} else {
+			return null;
 		}
 		
 		bundle = AddLoadedAssetBundle(assetBundleName, assetBundle);
@@ -464,7 +466,7 @@ public class NBAssetBundleManager : MonoBehaviour {
 		}
 
 		string[] dependencies = null;
-		if (_Dependencies.TryGetValue(assetBundleName, out dependencies))
+		if (bundle != null && bundle.m_ReferencedCount == 0 && _Dependencies.TryGetValue(assetBundleName, out dependencies))
 		{
 			foreach (var dependency in dependencies)
 			{

@@ -122,6 +122,11 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
         {
             yield return new WaitForFixedUpdate();
         }
+        if (!string.IsNullOrEmpty(request.error))
+        {
+            TargetHash = Hash;
+            yield break;
+        }
         MemoryStream ms = new MemoryStream(request.bytes);
         
         StreamReader sr = new StreamReader(ms, System.Text.Encoding.UTF8);
@@ -250,10 +255,17 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
             }
             Debug.Log("Bytes Count:" + www.bytes.Length);
             Debug.Log("Error:" + (string.IsNullOrEmpty(www.error) ? "null" : www.error));
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                www.Dispose();
+                configsNeedToUpdatedFromStreamPath.RemoveFirst();
+                continue;
+            }
 			
 			FileStream fs = NBAssetBundleManager.OpenFileToWrite(Path.Combine(NBAssetBundleManager.LOCAL_FILE_PATH, bundle.name));
             BinaryWriter bw = new BinaryWriter(fs);
             bw.Write(www.bytes);
+            www.Dispose();
             
             bw.Flush();
             fs.Flush();

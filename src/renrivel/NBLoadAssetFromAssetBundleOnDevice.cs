@@ -106,8 +106,8 @@ namespace renrivel
 		}
 		
 		/// <summary>
-		/// Runs for each finished bundle, not only the last. It starts the asset load as soon as
-		/// this bundle itself is loaded, even if dependencies are still pending.
+		/// Runs for each finished bundle, not only the last. It starts the asset load once this
+		/// bundle and its dependencies are loaded, as GetLoadedAssetBundle hides it until then.
 		/// </summary>
 		protected virtual void OnAssetBundleLoadingCompleted(NBAssetBundleLoadOperation operation)
 		{

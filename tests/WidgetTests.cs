@@ -104,7 +104,7 @@ public class WidgetTests
 
         // Content no taller than the list scrolls to the top, and the caller still hears of it.
         int done = 0;
-        foreach (var item in new[] { 2, 3, 4 }.Select(i => content.GetChild(i).gameObject).ToArray()) UnityEngine.Object.Destroy(item);
+        for (int i = 2; i < 5; i++) UnityEngine.Object.Destroy(content.GetChild(i).gameObject);
         EngineHost.Step();
         w.StartShowList(list, 1, true, 0.2f, () => done++);
         EngineHost.Run(0.5f);

@@ -105,7 +105,7 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
     {
         // Stores an absolute network-time deadline in seconds. NetTime plus the time since startup
         // gives the current network time.
-        UserInfo.NextRewardTime = (int)NetTime + (int)Time.realtimeSinceStartup + REWARD_TIME;
+        UserInfo.NextRewardTime = NetTime + (int)Time.realtimeSinceStartup + REWARD_TIME;
         // In-session deadline measured on the realtimeSinceStartup clock, which keeps counting
         // while the game is in the background.
         NextRewardTime = Time.realtimeSinceStartup + REWARD_TIME;
@@ -136,12 +136,12 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
                 // are about 6.4e10 seconds, which exceeds int range when cast.
                 var ts = (int)(t.Ticks / 10000000);
 
-                NetTime = (int)ts - (int)Time.realtimeSinceStartup;
+                NetTime = ts - (int)Time.realtimeSinceStartup;
                 // Zero means no deadline has been set yet, so the first reward is available
                 // immediately.
                 if(UserInfo.NextRewardTime == 0)
                 {
-                    UserInfo.NextRewardTime = (int)ts;
+                    UserInfo.NextRewardTime = ts;
                     SaveData();
                 }
 

@@ -19,7 +19,7 @@ public class UIStore : UI_StoreBase
         var list = GameConfig.GetSingleton().ConfigAll.iaps;
         foreach (var data in list)
         {
-            GameObject obj = Instantiate(itemPrefab, Child[Ctn_List].transform) as GameObject;
+            GameObject obj = Instantiate(itemPrefab, Child[Ctn_List].transform);
             var item = obj.AddComponent<UIStoreItem>();
             item.SetIap(data);
         }

@@ -88,7 +88,7 @@ public class UITutorial : UI_MainBase
 
             SetText(Txt_Blood, Boss.GetHP() + "/" + Boss.GetTotalHP());
             // The 1.0f forces float division. Example: 50/200 gives 0.25 rather than integer 0.
-            GetChildComponent<Image>(Img_xuetiao).fillAmount = (float)(1.0f * Boss.GetHP() / Boss.GetTotalHP());
+            GetChildComponent<Image>(Img_xuetiao).fillAmount = 1.0f * Boss.GetHP() / Boss.GetTotalHP();
 
             if (Boss.GetHP() == 0)
             {

@@ -19,7 +19,7 @@ public class UIUpgrade : UI_UpgradeBase
         var list = GameConfig.GetSingleton().ConfigAll.upgrades;
         foreach (var data in list)
         {
-            GameObject obj = Instantiate(itemPrefab, Child[Ctn_List].transform) as GameObject;
+            GameObject obj = Instantiate(itemPrefab, Child[Ctn_List].transform);
             var item = obj.AddComponent<UIUpgradeItem>();
             item.SetData(data);
         }

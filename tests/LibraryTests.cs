@@ -223,7 +223,7 @@ public class LibraryTests
         Assert.Equal(main, ran);
         UnityThreadHelper.TaskDistributor.Dispatch(wrappedFn);
         Assert.NotEqual(main, wrappedFn.Result);
-        var failed = NullDispatcher.Null.Dispatch((Action)(() => throw new InvalidOperationException()));
+        var failed = NullDispatcher.Null.Dispatch(() => throw new InvalidOperationException());
         Assert.IsType<InvalidOperationException>(failed.Exception);
     }
 }

@@ -26,7 +26,7 @@ namespace UnityThreading
 		public Task<T> Dispatch<T>(Func<T> function)
 		{
 			Task<T> task = new Task<T>(function);
-			Dispatch((Task)task);
+			Dispatch(task);
 			return task;
 		}
 

@@ -371,7 +371,7 @@ public class NBAssetBundleManager : MonoBehaviour {
 		Debug.Log("LoadMainManifest() Begin Init Manifest File");
 		if (www.error == null && www.assetBundle != null)
 		{
-			this.AssetBundleManifestObject = (AssetBundleManifest)(www.assetBundle.LoadAsset("AssetBundleManifest")  as AssetBundleManifest);
+			this.AssetBundleManifestObject = www.assetBundle.LoadAsset("AssetBundleManifest")  as AssetBundleManifest;
 		}
 	}
 

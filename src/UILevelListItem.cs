@@ -62,7 +62,7 @@ public class UILevelListItem : UI_LevelListItemBase
 
         InitedStar = true;
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < Img_COUNT; i++)
         {
             IUIWidget widget = Child[Img_PREFIX + i].AddComponent<IUIWidget>();
             widget.Install("Star_0", "Star_1");
@@ -71,7 +71,7 @@ public class UILevelListItem : UI_LevelListItemBase
 
     void ShowStar(int levelStar)
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < Img_COUNT; i++)
         {
             IUIWidget widget = Child[Img_PREFIX + i].GetComponent<IUIWidget>();
             bool bShow = levelStar > i;

@@ -368,8 +368,8 @@ public class UIMain : UI_MainBase
         Boss boss = UIUtil.LoadAsset("obstacles/" + obConfig.prefab, Vector3.zero, parent).GetComponent<Boss>();
         boss.Rigidbody2D.velocity = Random.insideUnitCircle.normalized * (float)obConfig.bossSpeed;
         boss.Rigidbody2D.angularVelocity = (float)obConfig.angularSpeed;
-        // 750 / 4 puts the boss at local y 187.5.
-        boss.transform.localPosition = Vector3.up * 750 / 4;
+        // A quarter of the screen height puts the boss at local y 187.5.
+        boss.transform.localPosition = Vector3.up * UISystem.SCREEN_H / 4;
         return boss;
     }
 
@@ -401,7 +401,7 @@ public class UIMain : UI_MainBase
         else
         {
             // posX 0..1 maps to x -600.3..733.7. For example, 0.45 gives 0.
-            item.transform.localPosition = new Vector3(1334f * (posX - .45f), -375f);
+            item.transform.localPosition = new Vector3(UISystem.SCREEN_W * (posX - .45f), -UISystem.SCREEN_H / 2);
             Vector2 v = new Vector2(((item.transform.localPosition.x > 0 ? -1 : 1) * (float)MonoBehaviourSingleton<GameConfig>.GetSingleton().ConfigAll.constants.OBSTACLE_SPEED_X), MonoBehaviourSingleton<GameConfig>.GetSingleton().GetRandomSpeedX());
             item.GetComponent<Rigidbody2D>().velocity = v;
         }

@@ -180,7 +180,7 @@ public class UISettle : UI_SettleBase
 
         InitedStar = true;
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < Img_COUNT; i++)
         {
             IUIWidget widget = Child[Img_PREFIX + i].AddComponent<IUIWidget>();
             widget.Install("Star_0", "Star_1");
@@ -189,7 +189,7 @@ public class UISettle : UI_SettleBase
 
     void ShowStar(IUIWidget ui, int levelStar)
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < Img_COUNT; i++)
         {
             IUIWidget widget = ui.Child[Img_PREFIX + i].GetComponent<IUIWidget>();
             bool bShow = levelStar > i;

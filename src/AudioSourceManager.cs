@@ -117,17 +117,17 @@ public class AudioSourceManager : MonoBehaviour {
 
         if(clip != null)
         {
-            var reted = getAudioSouce();
-            if(reted != null)
+            var source = getAudioSouce();
+            if(source != null)
             {
-                reted.clip = clip;
-                reted.outputAudioMixerGroup = null == forceGroup ? defaultAudioMixerGroup : forceGroup;
-                reted.loop = loop;
-                reted.pitch = pitch;
-                reted.volume = volume;
-                reted.Play();
-                _used.AddLast(reted);
-                return reted;
+                source.clip = clip;
+                source.outputAudioMixerGroup = null == forceGroup ? defaultAudioMixerGroup : forceGroup;
+                source.loop = loop;
+                source.pitch = pitch;
+                source.volume = volume;
+                source.Play();
+                _used.AddLast(source);
+                return source;
             }
         }
 

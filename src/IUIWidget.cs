@@ -172,17 +172,17 @@ public class IUIWidget : IEventObserver
 			}
 		}
 
-		public void Uninstall(string aryName)
+		public void Uninstall(string szName)
 		{
-			if (Child.ContainsKey(aryName))
+			if (Child.ContainsKey(szName))
 			{
-				Child.Remove(aryName);
+				Child.Remove(szName);
 			}
 		}
 
-		public void Install(string aryName)
+		public void Install(string szName)
 		{
-			Install(new string[]{aryName});
+			Install(new string[]{szName});
 		}
 
 		public void setToggleStatus(string szName, bool isOn)
@@ -624,10 +624,10 @@ public class IUIWidget : IEventObserver
 		
 		public void SetDisibled(string szName, bool disibled)
 		{
-			UnityEngine.UI.Button ary = GetChildComponent<UnityEngine.UI.Button>(szName);
-			if(ary)
+			UnityEngine.UI.Button btn = GetChildComponent<UnityEngine.UI.Button>(szName);
+			if(btn)
 			{
-				ary.enabled = !disibled;
+				btn.enabled = !disibled;
 			}
 		}
 		

@@ -30,13 +30,13 @@ public class LuaWidget : IUIWidget
         // The script sees this widget as "self"; its start, update and ondestroy functions are
         // optional.
         globalState.DoString("require '"+luaScript+"'", "LuaBehaviour", scriptEnv);
-        System.Action awake = scriptEnv.Get<System.Action>("start");
+        System.Action luaStart = scriptEnv.Get<System.Action>("start");
         scriptEnv.Get("update", out luaUpdate);
         scriptEnv.Get("ondestroy", out luaOnDestroy);
 
-        if(awake != null)
+        if(luaStart != null)
         {
-            awake();
+            luaStart();
         }
     }
 

@@ -13,8 +13,8 @@ public static class RectTransformExt {
 
 		Vector3 bottomLeft = corners[0];//corners[0] is the bottom, left corner of the rect trans
 		
-		Vector2 worldPosition = new Vector2(scale.x * rt.rect.size.x, scale.y * rt.rect.size.y);
-		return new Rect(bottomLeft, worldPosition);
+		Vector2 size = new Vector2(scale.x * rt.rect.size.x, scale.y * rt.rect.size.y);
+		return new Rect(bottomLeft, size);
 	}
 
 

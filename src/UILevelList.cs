@@ -73,18 +73,18 @@ public class UILevelList : UI_LevelListBase
 	/// Pages below 0 or starting past the last level are ignored, so the arrow handlers need no
 	/// bounds checks of their own.
 	/// </summary>
-	void ShowPage(int v)
+	void ShowPage(int page)
 	{
-		if (v < 0)
+		if (page < 0)
 		{
 			return;
 		}
-		int minIndex = v * NumPerPage;
+		int minIndex = page * NumPerPage;
 		if (minIndex >= LevelCnt)
 		{
 			return;
 		}
-		int maxIndex = (v + 1) * NumPerPage;
+		int maxIndex = (page + 1) * NumPerPage;
 		// The last page may be partial. With 25 levels, page 2 gives maxIndex 30, so only 10 - 5 =
 		// 5 cells are shown.
 		int loopCount = maxIndex <= LevelCnt ? NumPerPage : NumPerPage - (maxIndex - LevelCnt);
@@ -105,7 +105,7 @@ public class UILevelList : UI_LevelListBase
 		}
 		// PageIndex changes only after a page is accepted, so a rejected request keeps the current
 		// page.
-		PageIndex = v;
+		PageIndex = page;
 		
 		Show(Btn_Left, PageIndex > 0);
 		// With zero levels MaxPage is 0, so both arrows stay hidden.

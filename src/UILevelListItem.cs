@@ -40,14 +40,13 @@ public class UILevelListItem : UI_LevelListItemBase
         }
         else
         {
-            // This flag is true when the previous level has saved info, so it actually means the
-            // level is unlocked.
-            bool bLocked = MonoBehaviourSingleton<GameUser>.GetSingleton().HasLevelInfo(levelIndex -1);
-            if (bLocked)
+            // Unlocked when the previous level has saved info.
+            bool bUnlocked = MonoBehaviourSingleton<GameUser>.GetSingleton().HasLevelInfo(levelIndex -1);
+            if (bUnlocked)
             {
                 ShowStar(0);
             }
-            IsUnlock = bLocked;
+            IsUnlock = bUnlocked;
         }
         Show(Ctn_unlock, IsUnlock);
         Show(Ctn_guanka, !IsUnlock);

@@ -79,9 +79,9 @@ public class UIStart : UI_StartBase
     {
         // Reads the stored flag again instead of a cached field, so the toggle always flips what
         // was saved last.
-        bool b = !(PlayerPrefs.GetInt("GameSound", 1) == 1);
-        PlayerPrefs.SetInt("GameSound", b ? 1 : 0);
-        Show(Img_Music, b);
+        bool bSoundOn = !(PlayerPrefs.GetInt("GameSound", 1) == 1);
+        PlayerPrefs.SetInt("GameSound", bSoundOn ? 1 : 0);
+        Show(Img_Music, bSoundOn);
     }
 
     private bool RefreshCoin(IEvent evt)

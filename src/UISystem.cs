@@ -52,13 +52,13 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 	private void Awake()
 	{
 		gameObject.layer = LayerMask.NameToLayer("MainUI");
-		var dui		    = GetComponent<Canvas>();
-		dui.renderMode  = RenderMode.ScreenSpaceCamera;
-		dui.planeDistance = 0;
+		var canvas	    = GetComponent<Canvas>();
+		canvas.renderMode  = RenderMode.ScreenSpaceCamera;
+		canvas.planeDistance = 0;
 		var mainCamera	= GameObject.Find("UICamera");
 		Camera			= mainCamera.GetComponent<Camera>();
 		DontDestroyOnLoad(mainCamera);
-		dui.worldCamera	= Camera;
+		canvas.worldCamera	= Camera;
 		var scaler		= GetComponent<CanvasScaler>();
 		scaler.uiScaleMode		= CanvasScaler.ScaleMode.ScaleWithScreenSize;
 		scaler.referenceResolution = new Vector2(SCREEN_W, SCREEN_H);
@@ -67,9 +67,9 @@ public class UISystem : MonoBehaviourSingleton<UISystem>
 		scaler.screenMatchMode	= CanvasScaler.ScreenMatchMode.Expand;
 		// Height-based ratio: a 1500-pixel-high screen gives 2.0.
 		ScaleFactor				= Screen.height / SCREEN_H;
-		if (dui != null)
+		if (canvas != null)
 		{
-			dui.sortingOrder	= 0;
+			canvas.sortingOrder	= 0;
 		}
 		this.transform.localPosition			= Vector3.zero;
 		logConsole = GetComponent<LogConsole>();

@@ -50,8 +50,8 @@ public class UITutorial : UI_MainBase
         SubscribeEvent((int)CmdEvent.Command.StartSlowmotion, OnStartSlowmotion);
         SubscribeEvent((int)CmdEvent.Command.EndSlowmotion, OnEndSlowmotion);
 
-        var ze = Child[Ctn_BottomEdge].AddComponent<ZoneEdge>();
-        ze.minY = 3;
+        var edge = Child[Ctn_BottomEdge].AddComponent<ZoneEdge>();
+        edge.minY = 3;
     }
 
     void Update()

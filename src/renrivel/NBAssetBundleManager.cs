@@ -389,11 +389,11 @@ public class NBAssetBundleManager : MonoBehaviour {
 		case Status.ProcessData:
 			break;
 		case Status.Completed:		
-			NBAssetBundleLoadOperation[] errors = new NBAssetBundleLoadOperation[_AssetBundleLoadingOperations.Count];
+			NBAssetBundleLoadOperation[] operations = new NBAssetBundleLoadOperation[_AssetBundleLoadingOperations.Count];
 
-			_AssetBundleLoadingOperations.Values.CopyTo (errors, 0);
+			_AssetBundleLoadingOperations.Values.CopyTo (operations, 0);
 
-			foreach (var op in errors) {
+			foreach (var op in operations) {
 				if (op.Update () == false) {
 					_AssetBundleLoadingOperations.Remove(op.Config.name);
 				}

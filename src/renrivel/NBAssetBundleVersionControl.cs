@@ -353,22 +353,22 @@ public class NBAssetBundleVersionControl : MonoBehaviour {
     private void WriteData()
     {
         FileStream fs = NBAssetBundleManager.OpenFileToWrite(FileName);
-        BinaryWriter br = new BinaryWriter(fs);
+        BinaryWriter bw = new BinaryWriter(fs);
         
-        br.Write(Hash);
+        bw.Write(Hash);
 
-        br.Write(_ConfigDic.Count);
+        bw.Write(_ConfigDic.Count);
         DumpHash();
         
 		var iter = _ConfigDic.GetEnumerator ();
 		while (iter.MoveNext ()) {
-			iter.Current.Value.WriteTo(br);
+			iter.Current.Value.WriteTo(bw);
 		}
 
 
-        br.Flush();
+        bw.Flush();
         fs.Flush();
-        br.Close();
+        bw.Close();
         fs.Close();
         
         Debug.Log("Write Data Completed! " + FileName);

@@ -88,8 +88,7 @@ public class AudioSourceManager : MonoBehaviour {
         if(source == null)
         {
             source = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
-            string newName = generateAudioSourceName();
-            _maps.Add(newName, source);
+            _maps.Add(generateAudioSourceName(), source);
         }
 
         return source;

@@ -54,8 +54,7 @@ public class GameUser : MonoBehaviourSingleton<GameUser>
 
     public UserInfo.LevelInfo GetLevelInfo(int index)
     {
-        var levelInfo = UserInfo.LevelInfos.Find(l => l.LevelIndex == index);
-        return levelInfo;
+        return UserInfo.LevelInfos.Find(l => l.LevelIndex == index);
     }
 
     public void SaveData()

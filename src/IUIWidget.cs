@@ -41,9 +41,8 @@ public class IUIWidget : IEventObserver
 		{
 			get
 			{
-				bool flag = true;
-				// Both properties are true exactly when the panel is on top.
-				return isShowingTop == flag;
+				// True exactly when the panel is on top.
+				return isShowingTop;
 			}
 		}
 		

@@ -38,8 +38,7 @@ public class PList : Dictionary<string, object>
     private List<object> ParseArray(XmlNodeList elements) {
         var list = new List<object>();
         foreach (XmlNode elem in elements) {
-            var val = ParseValue(elem);
-            list.Add(val);
+            list.Add(ParseValue(elem));
         }
         return list;
     }
@@ -56,8 +55,7 @@ public class PList : Dictionary<string, object>
             Parse(dict, val.ChildNodes);
             return dict;
         case "array":
-            var array = ParseArray(val.ChildNodes);
-            return array;
+            return ParseArray(val.ChildNodes);
         default:
             return praseXMLValue(val.InnerXml);
         }

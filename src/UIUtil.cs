@@ -56,8 +56,7 @@ public class UIUtil
         }
         // A zero position keeps the prefab's own local placement under the parent; any other value
         // is a world position.
-        var display = position.Equals(Vector3.zero) ? GameObject.Instantiate(prefab, parent) : GameObject.Instantiate(prefab, position, Quaternion.identity, parent);
-        return display;
+        return position.Equals(Vector3.zero) ? GameObject.Instantiate(prefab, parent) : GameObject.Instantiate(prefab, position, Quaternion.identity, parent);
     }
 
     public static void ShowMessageBox(string text, MessageBoxCallback callback = null)

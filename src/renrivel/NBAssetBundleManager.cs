@@ -502,8 +502,7 @@ public class NBAssetBundleManager : MonoBehaviour {
 
 	public NBLoadAssetFromAssetBundle LoadAssetAsync(string assetBundleName, string assetName)
 	{
-		NBLoadAssetFromAssetBundleOnDevice bundle = new NBLoadAssetFromAssetBundleOnDevice (assetBundleName, assetName);
-		return bundle;
+		return new NBLoadAssetFromAssetBundleOnDevice (assetBundleName, assetName);
 	}
 	public void LoadScene(string assetBundleName, string sceneName, UnityEngine.SceneManagement.LoadSceneMode mode)
 	{

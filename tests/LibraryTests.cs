@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 using UnityThreading;
 using Xunit;
 
-// Jobs 17 and 20: the asset bundle manager (renrivel NB*) and UnityThreading.
+// The asset bundle manager (renrivel NB*) and UnityThreading.
 public class LibraryTests
 {
     static string Bundle(string name, [CallerFilePath] string me = "")

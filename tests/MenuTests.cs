@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 2, 4, 7, 8, 9 and 11: the boot, the menu screens and the dialogs, from GameMain on.
+// The boot, the menu screens and the dialogs, from GameMain on.
 public class MenuTests
 {
     static UISystem Ui { get { return UISystem.GetSingleton(); } }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Play (jobs 3, 5, 6, 7): the tutorial and level 1 through GameMain, the real prefabs and data,
+/// Play: the tutorial and level 1 through GameMain, the real prefabs and data,
 /// the frame loop and the pointer; then the rules they rest on.
 /// </summary>
 public class PlayTests

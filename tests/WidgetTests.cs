@@ -9,7 +9,7 @@ using Xunit;
 
 class WidgetProbe : IUIWidget { }
 
-// Jobs 18 and 19: the widget helpers, the utilities and the prefab components.
+// The widget helpers, the utilities and the prefab components.
 public class WidgetTests
 {
     static GameObject Ui(string name, Transform parent, float w, float h, params Type[] components)
